@@ -253,6 +253,7 @@ namespace Set1660
                         serialPort1.Open();
                         serialPort1.DiscardOutBuffer();
                         serialPort1.DiscardInBuffer();
+                        StartMonoReceive();
 
                         nRtn = 1;
                     }
@@ -940,7 +941,7 @@ namespace Set1660
                 if (bExec)
                 {
                     pb_bWaitKikiVer = true;
-                    bExec = WriteNeedResult2(0, "ATI3", zeroBytes, "PATOK Network Control Version ", 4000, 2, 0, true, false);
+                    bExec = WriteNeedResult2(0, "ATI3", zeroBytes, AppOrg.VER_OK_HEADER, 4000, 2, 0, true, false);
                     pb_bWaitKikiVer = false;
                     nRtn = nKikiType;
                 }

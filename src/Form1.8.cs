@@ -392,10 +392,12 @@ namespace Set1660 {
                 // checked.
                 if ( "toolStripMenuItemTm3" == e.ClickedItem.Name ) {
                     pb_bTermView = 2;
+                    pb_binLogFile = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\TermLog_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".bin";
                     toolStripMenuItemTm1.Checked = false;
                     toolStripMenuItemTm2.Checked = false;
                     toolStripMenuItemTm3.Checked = true;
                     toolStripStatusLblViewMd.Text = "バイナリ表示（ログファイル記録あり）";
+                    toolStripStatusLblViewMd.ToolTipText = pb_binLogFile;
                 } else if ( "toolStripMenuItemTm2" == e.ClickedItem.Name ) {
                     pb_bTermView = 1;
                     toolStripMenuItemTm1.Checked = false;
