@@ -443,8 +443,13 @@ namespace Set1660
             try
             {
                 string sFile = sRoot + "\\" + node.FullPath + ".txt";
-                if (!File.Exists(sFile) || !chkSmplModified())
+                if (!File.Exists(sFile))
                 {
+                    return;
+                }
+                if (!chkSmplModified())
+                {
+                    node.TreeView.SelectedNode = null;
                     return;
                 }
                 tvOther.SelectedNode = null;

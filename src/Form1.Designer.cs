@@ -1141,6 +1141,7 @@ namespace Set1660
             // panelWzd
             // 
             this.panelWzd.Controls.Add(this.panelWzdInpBase);
+            this.panelWzd.Controls.Add(this.panelWzdBtn);
             this.panelWzd.Controls.Add(this.panelGaiyoBase);
             this.panelWzd.Controls.Add(this.panelWzdTop);
             this.panelWzd.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1153,11 +1154,10 @@ namespace Set1660
             // panelWzdInpBase
             // 
             this.panelWzdInpBase.Controls.Add(this.panelWzdInp);
-            this.panelWzdInpBase.Controls.Add(this.panelWzdBtn);
             this.panelWzdInpBase.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelWzdInpBase.Location = new System.Drawing.Point(0, 128);
             this.panelWzdInpBase.Name = "panelWzdInpBase";
-            this.panelWzdInpBase.Size = new System.Drawing.Size(770, 356);
+            this.panelWzdInpBase.Size = new System.Drawing.Size(770, 322);
             this.panelWzdInpBase.TabIndex = 2;
             // 
             // panelWzdInp
@@ -1172,7 +1172,7 @@ namespace Set1660
             // panelWzdBtn
             // 
             this.panelWzdBtn.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelWzdBtn.Location = new System.Drawing.Point(0, 322);
+            this.panelWzdBtn.Location = new System.Drawing.Point(0, 450);
             this.panelWzdBtn.Name = "panelWzdBtn";
             this.panelWzdBtn.Size = new System.Drawing.Size(770, 34);
             this.panelWzdBtn.TabIndex = 1;

@@ -43,6 +43,7 @@ namespace Set1660.Tests
             {
                 socat.Kill();
                 socat.WaitForExit();
+                File.Delete(Port);
             }
             catch
             {

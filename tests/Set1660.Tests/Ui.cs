@@ -89,7 +89,7 @@ namespace Set1660.Tests
                         form.DialogResult = answer is DialogResult ? (DialogResult)answer
                             : buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
                     }
-                    else if (sType.EndsWith("FileDialog+DialogForm"))
+                    else if (sType.EndsWith("CommonDialog+DialogForm"))
                     {
                         AnswerFileDialog(form, answer as string);
                     }
