@@ -6,6 +6,7 @@ root=$(cd "$(dirname "$0")/.." && pwd)
 dotnet build "$root/tests/Set1660.Tests/Set1660.Tests.csproj" -v q -nologo
 out=$root/tests/Set1660.Tests/bin/Debug/net48
 export HOME=$(mktemp -d) MONO_IOMAP=all
+trap 'rm -rf "$HOME"' EXIT
 mkdir -p "$HOME/Desktop"
 cd "$out"
 set +e
