@@ -587,6 +587,7 @@ namespace Set1660
                                 while (pb_nWaitVoice == 1 || pb_nWaitVoice == 2)
                                 {
                                     System.Threading.Thread.Sleep(500);//音声受信待ちが終わるまで待つ
+                                    Application.DoEvents();//受信側のInvokeを処理する
                                 }
                                 bRtn = true;
                                 break;

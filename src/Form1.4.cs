@@ -31,7 +31,7 @@ namespace Set1660
                             sRead = sRead.Replace(DleString, APPMSG_DLE_EXHG);
                             sRead = sRead.Replace(EtxString, APPMSG_ETX_EXHG);
                             this.richTbTerm.Invoke(new AddTermRcvDataDelegate(AddTermRcvData), new object[] { sRead });
-                            sRead = serialPort1.ReadExisting();
+                            sRead = serialPort1.BytesToRead > 0 ? serialPort1.ReadExisting() : "";
                         }
                     }
                     else
@@ -134,7 +134,7 @@ namespace Set1660
                         }
                         else
                         {
-                            s_In = serialPort1.ReadExisting();
+                            s_In = serialPort1.BytesToRead > 0 ? serialPort1.ReadExisting() : "";
                         }
                         sRead = sKeep + s_In;
                         i = sRead.IndexOf("\r\n");

@@ -5,6 +5,7 @@
  */
 using System;
 using System.Diagnostics;
+using System.IO;
 using MediaToolkit.Model;
 
 namespace MediaToolkit
@@ -13,8 +14,9 @@ namespace MediaToolkit
     {
         public void Convert(MediaFile inputFile, MediaFile outputFile)
         {
+            // The program joins folder and name with "\"; use this host's separator.
             ProcessStartInfo psi = new ProcessStartInfo("ffmpeg",
-                "-y -loglevel error -i \"" + inputFile.Filename + "\" \"" + outputFile.Filename + "\"");
+                "-y -loglevel error -i \"" + inputFile.Filename.Replace('\\', Path.DirectorySeparatorChar) + "\" \"" + outputFile.Filename.Replace('\\', Path.DirectorySeparatorChar) + "\"");
             psi.UseShellExecute = false;
             psi.RedirectStandardError = true;
             using (Process p = Process.Start(psi))
