@@ -40,13 +40,13 @@ namespace Set1660
 				switch (art)
 				{
 					case AppRegType.ART_USER:         // User Data
-						strDefReg = Application.UserAppDataRegistry.Name;
+						using (RegistryKey rkApp = Application.UserAppDataRegistry) { strDefReg = rkApp.Name; }
 						break;
 					case AppRegType.ART_COMMON:       // Common Data
-						strDefReg = Application.CommonAppDataRegistry.Name;
+						using (RegistryKey rkApp = Application.CommonAppDataRegistry) { strDefReg = rkApp.Name; }
 						break;
 					default:
-						strDefReg = Application.UserAppDataRegistry.Name;
+						using (RegistryKey rkApp = Application.UserAppDataRegistry) { strDefReg = rkApp.Name; }
 						break;
 				}
                 // version が指定された場合、求めたアドレスの末尾を差し替える

@@ -217,6 +217,7 @@ namespace Set1660
                                         pb_nSkipTo = Int32.Parse(sPart);
                                         Button t_wzdSkipBtn = new Button();
                                         t_wzdSkipBtn.Name = "AutoBTN" + nAutoCtrlCnt.ToString();
+                                        t_wzdSkipBtn.Tag = pb_nSkipTo;
                                         t_wzdSkipBtn.Text = sLineData.Substring(nEnd + 1, nEnd2 - (nEnd + 1));
                                         t_wzdSkipBtn.Location = new Point(nAutoButtonTop, 5);
                                         t_wzdSkipBtn.Size = new Size(120, 24);
@@ -787,6 +788,11 @@ namespace Set1660
                                 sErrMsg = "必須項目に未入力があります。";
                                 break;
                             }
+                            if (sDefWrd.IndexOfAny(new char[] { '>', ']' }) >= 0) {
+                                bError = true;
+                                sErrMsg = "入力値に「>」「]」は使用できません。";
+                                break;
+                            }
                         }
                         m_vRow = m_vRow.Substring(0, nEnd) + sDefWrd + m_vRow.Substring(nDefWd_Poss);
                     }
@@ -857,7 +863,7 @@ namespace Set1660
                 if (nRes == -1) {
                     ClearWizard();
                 } else if(nRes == 1) {
-                    ShowWizardPage(pb_nSkipTo);
+                    ShowWizardPage((int)((Button)sender).Tag);
                 }
             } catch { }
         }
@@ -921,6 +927,8 @@ namespace Set1660
                                 this.ResumeLayout(false);
                             }
                         }
+                    } else if (nRes == 0) {
+                        MessageBox.Show("必須項目に未入力があります。\n\nウィザードが完了できませんでした。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.None);
                     }
                 }
             } catch { }

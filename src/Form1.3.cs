@@ -1053,7 +1053,7 @@ namespace Set1660
 
                 for (int i = Array.IndexOf(arrData, arrSear[0]); 0 <= i; i = Array.IndexOf(arrData, arrSear[0], i + 1))
                 {
-                    for (j = 1; j < arrSear.Length; j++)
+                    for (j = 0; j < arrSear.Length; j++)
                     {
                         if (i + j >= arrData.Length || arrData[i + j] != arrSear[j])
                         {//INDEX超越がのチェックはOR条件の先でないと引かかる

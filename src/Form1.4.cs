@@ -102,7 +102,7 @@ namespace Set1660
 
             try
             {
-                while (serialPort1.BytesToRead > 0)
+                while (serialPort1.BytesToRead > 0 || !string.IsNullOrEmpty(sKeep))
                 {
                     nNlMatch = 0;
 

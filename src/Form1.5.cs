@@ -655,7 +655,7 @@ namespace Set1660
                             int nCrLfPos = sHex.IndexOf("\r\n");
                             if (nCrLfPos > 1)
                             {
-                                sChkKiki = sHex.Substring(1, nCrLfPos);
+                                sChkKiki = sHex.Substring(1, nCrLfPos - 1);
                             }
                         }
 

@@ -51,6 +51,7 @@ namespace Set1660
 
                 Form3 f = new Form3();
                 f.ShowDialog(this);
+                f.Dispose();
 
                 bool bMyPathMoveAble = true;
                 string myPathNow = AppOrg.GetMyPath();
@@ -99,6 +100,7 @@ namespace Set1660
                 }
                 AboutBox1 f = new AboutBox1();
                 f.ShowDialog();
+                f.Dispose();
             }
             catch (Exception ex)
             {

@@ -431,6 +431,7 @@ namespace Set1660 {
 
                 FormWavExchg cFormWavExchg = new FormWavExchg();
                cFormWavExchg.ShowDialog(this);
+               cFormWavExchg.Dispose();
             }
             catch {
             }

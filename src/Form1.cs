@@ -489,7 +489,7 @@ namespace Set1660
                                     sSpc = sSrc.Substring(nIdx, 1);
                                 }
 
-                                while (System.Text.RegularExpressions.Regex.IsMatch(sSpc, "^[0-9]+$"))
+                                while (System.Text.RegularExpressions.Regex.IsMatch(sSpc, "^[0-9A-Fa-f]+$"))
                                 {
                                     nIdx++;
                                     bRemoved = true;

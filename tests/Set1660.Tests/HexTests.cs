@@ -147,17 +147,17 @@ namespace Set1660.Tests
                 Assert.Equal("ATS10=1\r\n\r\nATS11=2", a[0]);
                 Assert.False((bool)Ui.Call(f, "RemoveAndW", new object[] { "AT&Z0=123" }));
 
-                Ui.Get<ArrayList>(f, "selectedSampleCommands").AddRange(new[] { "ATS10=1\r\n\r\nAT#VMM1=1\rATS11=2", "ATS12=3\nAT#VMM2=3 #VMM3=4" });
+                Ui.Get<ArrayList>(f, "selectedSampleCommands").AddRange(new[] { "ATS10=1\r\n\r\nAT#VMM1=1\rATS11=2", "ATS12=3\nAT#VMM2=3 #VMM3=4", "AT#VMM10=80ED00AE" });
                 object[] b = { new List<string>() };
                 Assert.Equal(new[] { "ATS10=1", "ATS11=2", "ATS12=3" }, (string[])Ui.Call(f, "GetSelCmds", b));
-                Assert.Equal(new[] { "AT#VMM1=1", "AT#VMM2=3#VMM3=4" }, (List<string>)b[0]);
+                Assert.Equal(new[] { "AT#VMM1=1", "AT#VMM2=3#VMM3=4", "AT#VMM10=80ED00AE" }, (List<string>)b[0]);
 
                 object[] c = { "#VMM5= 6", new List<string>() };
                 Assert.True((bool)Ui.Call(f, "getVmmRemoveAfter", c));
                 Assert.Equal(new object[] { "", new List<string> { "AT#VMM5= 6" } }, c);
-                object[] e = { "AT#VMM1=A", new List<string>() };
+                object[] e = { "AT#VMM1=Z", new List<string>() };
                 Assert.False((bool)Ui.Call(f, "getVmmRemoveAfter", e));
-                Assert.Equal(new object[] { "AT#VMM1=A", new List<string>() }, e);
+                Assert.Equal(new object[] { "AT#VMM1=Z", new List<string>() }, e);
             }
         }
 

@@ -345,6 +345,11 @@ namespace Set1660.Tests
                 Assert.Contains("<Ctrl:" + tb.Name + "><Inpt:>]", (string)pages[0]);
                 Assert.Contains("<Ctrl:" + cb.Name + "><Inpt:>]", (string)pages[0]);
 
+                Ui.Click(f, "toolStripBtnGoWzd_Click");
+                Assert.True((bool)Ui.Call(f, "ShowWizard", Write(Path.Combine(sDir, "jump.txt"), "@@@1\r\n{@@@2:二へ}{@@@3:三へ}\r\n@@@2\r\n{FN:完了}\r\n@@@3\r\n{FN:完了}\r\n")));
+                Ui.Find<Button>(Ui.Get<Panel>(f, "panelWzdBtn")).First(b => b.Text == "二へ").PerformClick();
+                Assert.Equal("2", Ui.Get<Label>(f, "lblWzdPage").Text);
+
                 foreach (string s in new[] { "@@@x\r\n", "@@@1\r\nATS1=[CB:回数<Def:0>]\r\n", "@@@1\r\nATS1=[番号<Ctrl:><Inpt:>]\r\n", "@@@1\r\n{NX:次へ\r\n" })
                 {
                     List<string> msgs = Ui.Answer(() => Assert.False((bool)Ui.Call(f, "ShowWizard", Write(Path.Combine(sDir, "ng.txt"), s))));
