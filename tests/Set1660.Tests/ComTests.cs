@@ -35,7 +35,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job17ComListOpenCloseConnectionCheckAndLogBar()
+        public void ComListOpenCloseConnectionCheckAndLogBar()
         {
             Form1 f = Ui.NewForm1();
             try
@@ -74,7 +74,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job16CommandModeTypesSendsFilesPastesAndLogsHex()
+        public void CommandModeTypesSendsFilesPastesAndLogsHex()
         {
             string sDir = Ui.TempDir(), sHex = Path.Combine(sDir, "s10.hex"), sAny = Path.Combine(sDir, "any.txt");
             File.WriteAllText(sHex, "; S10=42\r\n:01000A002ACB\r\n:00000001FF\r\n");
@@ -133,7 +133,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job18FirmwareUpdateOfTk1770RefusesBadCrcAndTk1660()
+        public void FirmwareUpdateOfTk1770RefusesBadCrcAndTk1660()
         {
             string sDir = Ui.TempDir(), sGood = Path.Combine(sDir, "fwATU1770V201CBF43926.bin"), sBad = Path.Combine(sDir, "fwATU1770V201CBF43927.bin");
             File.WriteAllText(sGood, "123456789");

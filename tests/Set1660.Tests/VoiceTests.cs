@@ -46,7 +46,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job12_WritesWavToVoiceNumberWithAfoutFrom1660Ver172()
+        public void WritesWavToVoiceNumberWithAfoutFrom1660Ver172()
         {
             string sDir = Ui.TempDir();
             string sWav = Wav(sDir, "v.wav", 8000, 8, 1, Sound(800));
@@ -75,7 +75,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job13_ErasesOneVoiceThenFindsItEmptyAndErasesAll()
+        public void ErasesOneVoiceThenFindsItEmptyAndErasesAll()
         {
             string sWav = Wav(Ui.TempDir(), "v.wav", 8000, 8, 1, Sound(400));
             using (Device d = new Device("TK-1660AV 1.72"))
@@ -98,7 +98,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job14_DownloadsVoicesToDesktopUntilNoRecordAndAsAacIntoFolder()
+        public void DownloadsVoicesToDesktopUntilNoRecordAndAsAacIntoFolder()
         {
             byte[] sound = Sound(800);
             string sWav = Wav(Ui.TempDir(), "v.wav", 8000, 8, 1, sound);
@@ -152,7 +152,7 @@ namespace Set1660.Tests
         }
 
         [Fact]
-        public void Job15_ConvertsMp3AndStereoWavTo8kMonoNewWav()
+        public void ConvertsMp3AndStereoWavTo8kMonoNewWav()
         {
             string sDir = Ui.TempDir();
             Ffmpeg("-f lavfi -i sine=frequency=440:sample_rate=44100:duration=1 -ac 2 \"" + Path.Combine(sDir, "song.mp3") + "\"");
