@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace Set1660
 {
     /// <summary>
-    /// Partで 機器別で動作内容が分かれる部分を対応しています
+    /// 機器別で動作内容が分かれる部分を対応しています
     /// </summary>
     public partial class Form1 : Form
     {
@@ -150,7 +150,6 @@ namespace Set1660
                         }
                         else
                         {
-                            // ## ここ三項演算子使っていない、as is
                             if (i == -1 || iDlePos >= 0 && i > iDlePos)
                             {
                                 if (sRead.Length <= iDlePos + 1)
@@ -517,7 +516,6 @@ namespace Set1660
                             }
                             else
                             {
-                                // ここ三項演算子使っていない、as is
                                 if (i == -1 || iDlePos >= 0 && i > iDlePos)
                                 {
                                     if (sKeep.Length <= iDlePos + 1)

@@ -18,9 +18,6 @@ using MediaToolkit;
 
 namespace Set1660 {
     public partial class Form1 : Form {
-        //------------------------------------------
-        //Form1のコード
-        //------------------------------------------
         private void upFirmToolStripMenuItem_Click(object sender, EventArgs e) {
             // The update is refused while another operation runs or while pb_bTermMode is set. The
             // path is stored under LastOpenFirm only after the user answers Yes to the
