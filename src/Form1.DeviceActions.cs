@@ -671,7 +671,7 @@ namespace Set1660
                         {
                             MessageBox.Show("Intel Hex形式データが正常に読み込めませんでした。\nファイルが壊れているか、間違ったファイルを指定した可能性があります。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenFile", sFile );
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_FILE, sFile );
                     }
                 }
                 ofd.Dispose();

@@ -327,7 +327,7 @@ namespace Set1660
                     if (fileName.Length > 0)
                     {
                         File.WriteAllText(fileName, retStr, System.Text.Encoding.UTF8);
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenFile", fileName);
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_FILE, fileName);
                     }
                 }
                 sfd.Dispose();
@@ -371,7 +371,7 @@ namespace Set1660
                     if (openFileName.Length > 0)
                     {
                         sCmds = File.ReadAllText(openFileName, Encoding.UTF8);
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenFile", openFileName);
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_FILE, openFileName);
                     }
                 }
                 ofd.Dispose();

@@ -763,7 +763,7 @@ namespace Set1660
                         else toolStripStatusLbl1770Usb.Text = "   ";
 
                         //レジストリに記録
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "ComPort", toolStripComboComPort.Text);
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_COMPORT, toolStripComboComPort.Text);
                     }
                     else if(pb_sMiniOkKikiNm.StartsWith("TK-1770"))
                     {

@@ -53,7 +53,7 @@ namespace Set1660 {
                         if (DialogResult.Yes == MessageBox.Show("ファームウェア ファイル： " + Path.GetFileName(slastfirm) + "\n\n" +
                             "この操作では、ファームウェアの更新を行います。\n実行しますか？\n\n\n※更新中は絶対に電源を切らないようにしてください。\n※更新にかかる時間は通常2分未満です。\n※更新完了後は自動的に機器が再起動します。", Text, MessageBoxButtons.YesNo)) {
                             bstfirm = true;
-                            AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenFirm", slastfirm);
+                            AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_FIRM, slastfirm);
                         }
                     }
                 }
@@ -232,7 +232,7 @@ namespace Set1660 {
                         bsthex = true;
                         // The path is remembered under LastOpenFile as soon as it is chosen, even
                         // if the send later fails.
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenFile", slasthex);
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_FILE, slasthex);
                     }
                 }
                 openFileDialog1.Dispose();
@@ -306,7 +306,7 @@ namespace Set1660 {
                     slasthex = openFileDialog1.FileName;
                     if (0 < slasthex.Length) {
                         bsthex = true;
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenTerm", slasthex);
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_TERM, slasthex);
                     }
                 }
                 openFileDialog1.Dispose();

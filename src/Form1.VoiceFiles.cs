@@ -40,7 +40,7 @@ namespace Set1660
                     if (sGetFile.Length > 0)
                     {
                         tbSelWav.Text = sGetFile;
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "LastOpenWav", sGetFile);
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_WAV, sGetFile);
                     }
                 }
                 ofd.Dispose();
@@ -1102,10 +1102,10 @@ namespace Set1660
                     }
                 }
 
-                if (!AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "VoiDlDef1", nVoiceNumS.ToString())
-                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "VoiDlDef2", nVoiceNumE.ToString())
-                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "VoiDirUse", byDirUse.ToString())
-                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "VoiType", bytWavType.ToString()))
+                if (!AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOIDL_DEF1, nVoiceNumS.ToString())
+                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOIDL_DEF2, nVoiceNumE.ToString())
+                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOIDIR_USE, byDirUse.ToString())
+                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOI_TYPE, bytWavType.ToString()))
                 {
                     System.Windows.Forms.MessageBox.Show("正常に設定できませんでした。", this.Text, MessageBoxButtons.OK);
                     return;

@@ -638,30 +638,30 @@ namespace Set1660
                 }
 
                 //HisOpenWav1からHisOpenWav5までの重複のない履歴を取得
-                string sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav1");
+                string sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV1);
                 if (!string.IsNullOrWhiteSpace(sVal) && sVal != sAddVal)
                 {
                     al.Add(sVal);
                 }
 
-                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav2");
+                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV2);
                 if (!string.IsNullOrWhiteSpace(sVal) && sVal != sAddVal)
                 {
                     al.Add(sVal);
                 }
 
-                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav3");
+                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV3);
                 if (!string.IsNullOrWhiteSpace(sVal) && sVal != sAddVal)
                 {
                     al.Add(sVal);
                 }
 
-                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav4");
+                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV4);
                 if (!string.IsNullOrWhiteSpace(sVal) && sVal != sAddVal)
                 {
                     al.Add(sVal);
                 }
-                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav5");
+                sVal = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV5);
                 if (!string.IsNullOrWhiteSpace(sVal) && sVal != sAddVal)
                 {
                     al.Add(sVal);
@@ -677,51 +677,51 @@ namespace Set1660
 
                     if (nCnt > n)
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav1", al[n].ToString());
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV1, al[n].ToString());
                     }
                     else
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav1", "");
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV1, "");
                     }
 
                     n++;
                     if (nCnt > n)
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav2", al[n].ToString());
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV2, al[n].ToString());
                     }
                     else
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav2", "");
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV2, "");
                     }
 
                     n++;
                     if (nCnt > n)
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav3", al[n].ToString());
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV3, al[n].ToString());
                     }
                     else
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav3", "");
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV3, "");
                     }
 
                     n++;
                     if (nCnt > n)
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav4", al[n].ToString());
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV4, al[n].ToString());
                     }
                     else
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav4", "");
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV4, "");
                     }
 
                     n++;
                     if (nCnt > n)
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav5", al[n].ToString());
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV5, al[n].ToString());
                     }
                     else
                     {
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "HisOpenWav5", "");
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_HIS_OPN_WAV5, "");
                     }
                 }
 
