@@ -54,7 +54,7 @@ namespace Set1660
         private string DeviceName = "";
         private string DeviceVersion = "";
         private string pb_sWaitString = "";         //待っている応答
-        private byte pb_btMatchType = 0;            //一致方法
+        private byte pb_btMatchType = AppOrg.MATCH_NML; //一致方法
         private int pb_nOverResults = 0;            //待ちを終える応答コード
         private short pb_nWaitNum = -1;
         private string pb_sNum = "";

@@ -17,13 +17,13 @@ namespace Set1660
             {
                 if (OpenAndConnect(true) == 0)
                 {
-                    if (pb_sMiniOkKikiNm.IndexOf("TK-1770") == -1)
+                    if (pb_sMiniOkKikiNm.IndexOf(AppOrg.KIKI_NM_1770_HEADSTR) == -1)
                     {
                         return false;
 
                     }
                 }
-                if ((DeviceName.IndexOf("TK-1770") == -1) && (pb_sMiniOkKikiNm.IndexOf("TK-1770") == -1))
+                if ((DeviceName.IndexOf(AppOrg.KIKI_NM_1770_HEADSTR) == -1) && (pb_sMiniOkKikiNm.IndexOf(AppOrg.KIKI_NM_1770_HEADSTR) == -1))
                 {
                     MessageBox.Show("現在接続されている機器は、ファームウェア更新機能搭載モデルではありません。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
@@ -64,7 +64,7 @@ namespace Set1660
                 pb_bStopReq = false;
                 pb_sWaitString = "";
 
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
 
@@ -73,7 +73,7 @@ namespace Set1660
                 if (bProcRes)
                 {
                     serialPort1.NewLine = "\r";
-                    bProcRes = WriteNeedResult2(0, sFileNm, zeroBytes, "CONNECT", 10000, 2, 0, true, false);
+                    bProcRes = WriteNeedResult2(0, sFileNm, zeroBytes, AppOrg.RES1230_CONN, 10000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     serialPort1.NewLine = "\r\n";
                 }
                 if (bProcRes)
@@ -82,12 +82,12 @@ namespace Set1660
                     AddRecievedData("<< しばらくお待ちください .....（通常1分未満で完了します）.....  >>\n");
 
                     pb_bNoRcvTimeoutMsg = true;
-                    bProcRes = WriteNeedResult2(0, "", btFileData, "COMPLETED", 100000, 49154, 3, false, false);
+                    bProcRes = WriteNeedResult2(0, "", btFileData, AppOrg.RES1230__COMPLETED, 100000, AppOrg.CD1230_VERIFI_ERR | AppOrg.CD1230_CRC_ERR | AppOrg.CD1230_ERR, AppOrg.MATCH_IN, false, false);
                     pb_bNoRcvTimeoutMsg = false;
                 }
 
                 pb_sWaitString = "";
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
                 if (bProcRes)
@@ -176,7 +176,7 @@ namespace Set1660
                 pb_bStopReq = false;
                 pb_sWaitString = "";
 
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
 
@@ -194,7 +194,7 @@ namespace Set1660
                     pb_RecStartChk = 2;
                     pb_bRecStartOk = false;
                     serialPort1.NewLine = "\r";
-                    bProcRes = WriteNeedResult2(0, "AT#VTM=" + nVoiceNum.ToString(), zeroBytes, "CONNECT", 162000, 2, 0, true, false);
+                    bProcRes = WriteNeedResult2(0, "AT#VTM=" + nVoiceNum.ToString(), zeroBytes, AppOrg.RES1230_CONN, 162000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     pb_RecStartChk = 0;
                     pb_bRecStartOk = false;
                     serialPort1.NewLine = "\r\n";
@@ -205,7 +205,7 @@ namespace Set1660
                     lblWavW.Update();
 
                     AddRecievedData("<< 音声データ転送中 .....  >>\n");
-                    bProcRes = WriteNeedResult2(0, "", btFileData, "OK", nDelay + 8000, 2, 0, false, false);
+                    bProcRes = WriteNeedResult2(0, "", btFileData, AppOrg.RES1230_OK, nDelay + 8000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, false, false);
                 }
                 //このデータはAFOUTにも再生　指定を設定する場合
                 if (bWithAFOUT & bProcRes )
@@ -214,14 +214,14 @@ namespace Set1660
                     lblWavW.Update();
 
                     AddRecievedData("<< 音声再生設定を「AFOUTにも再生」に設定中 .....  >>\n");
-                    bProcRes = WriteNeedResult2(0, "AT#VMM" + nVoiceNum.ToString() + "=1", zeroBytes, "OK", 3000, 2, 0, true, false);
+                    bProcRes = WriteNeedResult2(0, "AT#VMM" + nVoiceNum.ToString() + "=1", zeroBytes, AppOrg.RES1230_OK, 3000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                 }
                 lblWavW.Visible = false;
                 lblWavW.Update();
                 progressBarWavW.Visible = false;
 
                 pb_sWaitString = "";
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
                 if (bProcRes)
@@ -242,7 +242,7 @@ namespace Set1660
                     {
                         AddRecievedData("<< 書き込みが正常に完了しませんでした。 リトライします。 >>\n");
                     }
-                    else if ((bytKikiChk == 2) || (bytKikiChk == 4))
+                    else if ((bytKikiChk == AppOrg.KIKI_TYPE_TK7590A) || (bytKikiChk == AppOrg.KIKI_TYPE_TK7590G))
                     {
                         MessageBox.Show("書き込みが正常に完了しませんでした。\n\nTK-7590は、ディップスイッチの No.3 と No.4 をオンにしておく必要があります。\nご確認ください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -292,7 +292,7 @@ namespace Set1660
                 pb_bStopReq = false;
                 pb_sWaitString = "";
 
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
 
@@ -308,11 +308,11 @@ namespace Set1660
                     pb_OnRecStartChk_RcvOk = false;
                     if (nVoiceNum < 100)
                     {
-                        bProcRes = WriteNeedResult2(0, "AT#VMC=" + nVoiceNum.ToString(), zeroBytes, DleString + EtxString, 162000, 2, 0, true, false);
+                        bProcRes = WriteNeedResult2(0, "AT#VMC=" + nVoiceNum.ToString(), zeroBytes, DleString + EtxString, 162000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     }
                     else
                     {
-                        bProcRes = WriteNeedResult2(0, "AT#VMC=ALL", zeroBytes, DleString + EtxString, 162000, 2, 0, true, false);
+                        bProcRes = WriteNeedResult2(0, "AT#VMC=ALL", zeroBytes, DleString + EtxString, 162000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     }
                     
                     bNoData = pb_OnRecStartChk_RcvOk;       //停止信号は送ったされたので完了したが、録音データ無し
@@ -323,7 +323,7 @@ namespace Set1660
                 }
 
                 pb_sWaitString = "";
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
                 if (bProcRes)
@@ -351,7 +351,7 @@ namespace Set1660
                     {
                         AddRecievedData("<< 消去が正常に完了しませんでした。 リトライします。 >>\n");
                     }
-                    else if ((bytKikiChk == 2) || (bytKikiChk == 4))
+                    else if ((bytKikiChk == AppOrg.KIKI_TYPE_TK7590A) || (bytKikiChk == AppOrg.KIKI_TYPE_TK7590G))
                     {
                         MessageBox.Show("消去が正常に完了しませんでした。\n\nTK-7590は、ディップスイッチの No.3 と No.4 をオンにしておく必要があります。\nご確認ください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }

@@ -215,7 +215,7 @@ namespace Set1660
                                     }
                                 }
                                 // 受信終了
-                                if (sIn.ToUpper().StartsWith("OK"))
+                                if (sIn.ToUpper().StartsWith(AppOrg.RES1230_OK))
                                 {
                                     pb_OnRecStartChk_RcvOk = true;
                                 }
@@ -226,23 +226,23 @@ namespace Set1660
                             {
                                 // 1660Aなら　TK-1660A
                                 // 7590Aなら　TK-7590A
-                                if (sIn.IndexOf("TK-1660A") >= 0 || sIn.IndexOf("TK-7590A") >= 0 || sIn.IndexOf("TK-7590G") >= 0 || sIn.IndexOf("TK-1770") >= 0)
+                                if (sIn.IndexOf(AppOrg.KIKI_NM_1660A_HEADSTR) >= 0 || sIn.IndexOf(AppOrg.KIKI_NM_7590A_HEADSTR) >= 0 || sIn.IndexOf(AppOrg.KIKI_NM_7590G_HEADSTR) >= 0 || sIn.IndexOf(AppOrg.KIKI_NM_1770_HEADSTR) >= 0)
                                 {
                                     this.pb_bWaitKikiNm = false;
                                     sIn = sIn.Replace("\r", "");
                                     this.DeviceName = sIn.Replace("\n", "");
-                                    sIn = "KIKIDAM";
+                                    sIn = AppOrg.KIKI_NM_OK_DAMMY;
                                 }
                             }
 
                             // VERのとき
-                            if (this.pb_bWaitKikiVer && !string.IsNullOrEmpty(sIn) && sIn.IndexOf("ELRAVO Network Control Version ") >= 0)
+                            if (this.pb_bWaitKikiVer && !string.IsNullOrEmpty(sIn) && sIn.IndexOf(AppOrg.VER_OK_HEADER) >= 0)
                             {
                                 this.pb_bWaitKikiVer = false;
                                 sIn = sIn.Replace("\r", "");
                                 sIn = sIn.Replace("\n", "");
-                                this.DeviceVersion = sIn.Replace("ELRAVO Network Control Version ", "");
-                                sIn = "ELRAVO Network Control Version ";
+                                this.DeviceVersion = sIn.Replace(AppOrg.VER_OK_HEADER, "");
+                                sIn = AppOrg.VER_OK_HEADER;
                             }
 
 
@@ -263,7 +263,7 @@ namespace Set1660
                                 {
                                     this.waitingDtmf28 = false;
                                     this.dtmf28Value = sIn;
-                                    sIn = "DTMF28DAM";
+                                    sIn = AppOrg.DTMF28_1230_OK_DAMMY;
                                 }
                             }
                             else if (pb_nWaitNum >= 0)
@@ -289,7 +289,7 @@ namespace Set1660
                                 {
                                     this.pb_nWaitNum = -1;
                                     this.pb_sNum = sCheck;
-                                    sIn = "NUMDAM";
+                                    sIn = AppOrg.NUM_1230_OK_DAMMY;
                                 }
                             }
 
@@ -298,7 +298,7 @@ namespace Set1660
                             // 大文字小文字は同一として判定
                             if (sIn.ToLower() == pb_sWaitString.ToLower())
                             {
-                                pb_sWaitString = "RSV_MATCH";
+                                pb_sWaitString = AppOrg.APPCD_RECIEVE_MATCH;
                                 if (pb_nWaitVoice == 1)
                                 {
                                     pb_nWaitVoice = 2;
@@ -316,7 +316,7 @@ namespace Set1660
 
                                         if (byteRcvGetCmdNlCrLf.Length > 1)
                                         {
-                                            byte[] bGetCmdNlCrLf = serialPort1.Encoding.GetBytes("CONNECT" + "\r\n");
+                                            byte[] bGetCmdNlCrLf = serialPort1.Encoding.GetBytes(AppOrg.RES1230_CONN + "\r\n");
                                             iRcvGetCmdAft = ByteArySearFromAry(byteRcvGetCmdNlCrLf, bGetCmdNlCrLf, true);
                                         }
 
@@ -397,91 +397,91 @@ namespace Set1660
                                     return;
                                 }
                             }
-                            else if (this.pb_btMatchType == 1 && sIn.ToLower().StartsWith(pb_sWaitString.ToLower()))
+                            else if (this.pb_btMatchType == AppOrg.MATCH_ZENPOU && sIn.ToLower().StartsWith(pb_sWaitString.ToLower()))
                             {
-                                pb_sWaitString = "RSV_MATCH";
+                                pb_sWaitString = AppOrg.APPCD_RECIEVE_MATCH;
                             }
-                            else if (this.pb_btMatchType == 2 && sIn.ToLower().EndsWith(pb_sWaitString.ToLower()))
+                            else if (this.pb_btMatchType == AppOrg.MATCH_KOUHOU && sIn.ToLower().EndsWith(pb_sWaitString.ToLower()))
                             {
-                                pb_sWaitString = "RSV_MATCH";
+                                pb_sWaitString = AppOrg.APPCD_RECIEVE_MATCH;
                             }
-                            else if (this.pb_btMatchType == 3 && sIn.ToLower().IndexOf(pb_sWaitString.ToLower()) >= 0)
+                            else if (this.pb_btMatchType == AppOrg.MATCH_IN && sIn.ToLower().IndexOf(pb_sWaitString.ToLower()) >= 0)
                             {
-                                pb_sWaitString = "RSV_MATCH";
+                                pb_sWaitString = AppOrg.APPCD_RECIEVE_MATCH;
                             }
                             else if (pb_nOverResults > 0)
                             {
                                 switch (sIn)
                                 {
-                                    case "OK":
-                                        if ((pb_nOverResults & 0x1) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_OK:
+                                        if ((pb_nOverResults & AppOrg.CD1230_OK) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "ERROR":
-                                        if ((pb_nOverResults & 0x2) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_ERR:
+                                        if ((pb_nOverResults & AppOrg.CD1230_ERR) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "RING":
-                                        if ((pb_nOverResults & 0x4) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_RING:
+                                        if ((pb_nOverResults & AppOrg.CD1230_RING) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "VCON":
-                                        if ((pb_nOverResults & 0x8) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_VCON__:
+                                        if ((pb_nOverResults & AppOrg.CD1230_VCON) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "USER0":
-                                        if ((pb_nOverResults & 0x10) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_USER0:
+                                        if ((pb_nOverResults & AppOrg.CD1230_USER0) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "USER1":
-                                        if ((pb_nOverResults & 0x20) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_USER1:
+                                        if ((pb_nOverResults & AppOrg.CD1230_USER1) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "DELAYED":
-                                        if ((pb_nOverResults & 0x40) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_DELAYED:
+                                        if ((pb_nOverResults & AppOrg.CD1230_DELAYED) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "NO ANSWER":
-                                        if ((pb_nOverResults & 0x80) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_NO_ANS:
+                                        if ((pb_nOverResults & AppOrg.CD1230_NO_ANS) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "NO CARRIER":
-                                        if ((pb_nOverResults & 0x100) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_NO_CARRIER:
+                                        if ((pb_nOverResults & AppOrg.CD1230_NO_CARRIER) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "LINE OFF":
-                                        if ((pb_nOverResults & 0x200) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_LINE_OFF__:
+                                        if ((pb_nOverResults & AppOrg.CD1230_LINE_OFF) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "BUSY":
-                                        if ((pb_nOverResults & 0x400) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_BUSY:
+                                        if ((pb_nOverResults & AppOrg.CD1230_BUSY) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "CONNECT":
-                                        if ((pb_nOverResults & 0x800) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_CONN:
+                                        if ((pb_nOverResults & AppOrg.CD1230_CONN) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "NO RECORD":
-                                        if ((pb_nOverResults & 0x1000) > 0)
+                                    case AppOrg.RES1230_NO_REC:
+                                        if ((pb_nOverResults & AppOrg.CD1230_NO_REC) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                             pb_bNoRec = true;
                                         }
                                         break;
-                                    case "CRC ERROR":
-                                        if ((pb_nOverResults & 0x4000) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_CRC_ERR:
+                                        if ((pb_nOverResults & AppOrg.CD1230_CRC_ERR) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "VERIFY ERROR":
-                                        if ((pb_nOverResults & 0x8000) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_VERIFI_ERR:
+                                        if ((pb_nOverResults & AppOrg.CD1230_VERIFI_ERR) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "USB":
-                                        if ((pb_nOverResults & 0x10000) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_USB:
+                                        if ((pb_nOverResults & AppOrg.CD1230_USB) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
-                                    case "UART":
-                                        if ((pb_nOverResults & 0x20000) > 0) pb_sWaitString = "RSV_OVER";
+                                    case AppOrg.RES1230_232C:
+                                        if ((pb_nOverResults & AppOrg.CD1230_232C) > 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         break;
 
                                     default:
-                                        if ((pb_nOverResults & 0x8) > 0)
+                                        if ((pb_nOverResults & AppOrg.CD1230_VCON) > 0)
                                         {
-                                            if (sIn.ToLower().StartsWith(("VCON").ToLower())) pb_sWaitString = "RSV_OVER";
+                                            if (sIn.ToLower().StartsWith(AppOrg.RES1230_VCON__.ToLower())) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
-                                        if ((pb_nOverResults & 0x200) > 0)
+                                        if ((pb_nOverResults & AppOrg.CD1230_LINE_OFF) > 0)
                                         {
-                                            if (sIn.ToLower().StartsWith(("LINE OFF").ToLower())) pb_sWaitString = "RSV_OVER";
+                                            if (sIn.ToLower().StartsWith(AppOrg.RES1230_LINE_OFF__.ToLower())) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
-                                        if ((pb_nOverResults & 0x2000) > 0)
+                                        if ((pb_nOverResults & AppOrg.CD1230_COMPLETED) > 0)
                                         {
                                             // TK-7590用。。ERASE [Completed].. RECORD [Compited].. の行判定
-                                            if (sIn.ToLower().IndexOf(("COMPLETED").ToLower()) >= 0) pb_sWaitString = "RSV_OVER";
+                                            if (sIn.ToLower().IndexOf(AppOrg.RES1230__COMPLETED.ToLower()) >= 0) pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                         break;
                                 }
@@ -545,7 +545,7 @@ namespace Set1660
                 s_In = APPMSG_BGN_TAG + ex.Message + APPMSG_END_TAG;
                 if (!IsInAppCode(pb_sWaitString, true))
                 {
-                    pb_sWaitString = "RSV_ERR";
+                    pb_sWaitString = AppOrg.APPCD_RECIEVE_ERR;
                 }
                 bHidden = false;
                 s_In += "\n";
@@ -567,7 +567,7 @@ namespace Set1660
             {
                 if (!IsInAppCode(pb_sWaitString, true))
                 {
-                    this.pb_sWaitString = "RSV_ERR";
+                    this.pb_sWaitString = AppOrg.APPCD_RECIEVE_ERR;
                 }
                 this.richTextBox1.Invoke(new AddRecievedDataDelegate(AddRecievedData), new object[] { "<< SerialPort : Error Received >>\n" });
             }
@@ -666,7 +666,7 @@ namespace Set1660
 
                 this.pb_bStopReq = false;
                 this.pb_sWaitString = "";
-                this.pb_btMatchType = 0;
+                this.pb_btMatchType = AppOrg.MATCH_NML;
                 this.pb_nOverResults = 0;
                 initRcvParam();
                 AddRecievedData("<< 本体への設定書込を行います .....  >>\n");
@@ -676,10 +676,10 @@ namespace Set1660
                 bool bok = true;
                 this.pb_bHidden = true;     // 見た目を消す
 
-                if (bPort == 1 && (string.Compare(this.DeviceVersion, "1.64", true) >= 0))
+                if (bPort == AppOrg.KIKI_TYPE_TK1660A && (string.Compare(this.DeviceVersion, "1.64", true) >= 0))
                 {
                     this.pb_nWaitNum = 0;
-                    bok = WriteNeedResult2(0, "AT*V?", this.zeroBytes, "NUMDAM", 2000, 2, 0, true, false);
+                    bok = WriteNeedResult2(0, "AT*V?", this.zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     sVInfo = this.pb_sNum;
                     this.pb_nWaitNum = -1;
                     sVInfo = sVInfo.Replace("\r", "");
@@ -688,7 +688,7 @@ namespace Set1660
 
                 if (bok)
                 {
-                    bok = WriteNeedResult2(0, "ATE0", this.zeroBytes, "OK", 2000, 2, 0, true, false);
+                    bok = WriteNeedResult2(0, "ATE0", this.zeroBytes, AppOrg.RES1230_OK, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                 }
 
                 // DownLoadするものを用意
@@ -698,19 +698,19 @@ namespace Set1660
                 if (bok)
                 {
                     this.serialPort1.NewLine = "\r";
-                    bok = WriteNeedResult2(0, "ATSTX", this.zeroBytes, "OK", 2500, 2, 0, true, false);
+                    bok = WriteNeedResult2(0, "ATSTX", this.zeroBytes, AppOrg.RES1230_OK, 2500, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     this.serialPort1.NewLine = "\r\n";
                 }
                 bool bRcOk = true;  // 録音できない設定の場合は true
                 if (bok)
                 {
                     AddRecievedData("<< 設定データ転送中 .....  >>\n");
-                    bok = WriteNeedResult2(0, "", bMks, "OK", 10000, 2, 0, false, true);
+                    bok = WriteNeedResult2(0, "", bMks, AppOrg.RES1230_OK, 10000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, false, true);
                     // ATSTX後に連続して RS232CでDownLoad後にはOKはくる
 
                     if (bok && !string.IsNullOrWhiteSpace(sVInfo))
                     {
-                        bok = WriteNeedResult2(0, "AT*V" + sVInfo, this.zeroBytes, "OK", 3000, 2, 0, true, false);
+                        bok = WriteNeedResult2(0, "AT*V" + sVInfo, this.zeroBytes, AppOrg.RES1230_OK, 3000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     }
 
                     // チェック終了したものにおいて録音内容が含まれている場合は 録音内容を代入
@@ -721,7 +721,7 @@ namespace Set1660
                             if (bRcOk)
                             {
                                 this.pb_bNoRec = false;
-                                bRcOk = WriteNeedResult2(0, cmd, this.zeroBytes, "OK", 3000, 2 | 0x1000, 0, true, false);
+                                bRcOk = WriteNeedResult2(0, cmd, this.zeroBytes, AppOrg.RES1230_OK, 3000, AppOrg.CD1230_ERR | AppOrg.CD1230_NO_REC, AppOrg.MATCH_NML, true, false);
                             }
                         }
                     }
@@ -733,11 +733,11 @@ namespace Set1660
                 if (bKikiSave & bok)
                 {
                     AddRecievedData("<< 転送した設定を保存しています .....  >>\n");
-                    bok = WriteNeedResult2(0, "AT&W", this.zeroBytes, "OK", 3000, 2, 0, true, false);
+                    bok = WriteNeedResult2(0, "AT&W", this.zeroBytes, AppOrg.RES1230_OK, 3000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                 }
 
                 this.pb_sWaitString = "";
-                this.pb_btMatchType = 0;
+                this.pb_btMatchType = AppOrg.MATCH_NML;
                 this.pb_nOverResults = 0;
                 initRcvParam();
                 if (bok)
@@ -777,7 +777,7 @@ namespace Set1660
                     {
                         AddRecievedData("<< 書き込みが正常に完了しませんでした。 リトライします。 >>\n");
                     }
-                    else if (bPort == 2 || bPort == 4)
+                    else if (bPort == AppOrg.KIKI_TYPE_TK7590A || bPort == AppOrg.KIKI_TYPE_TK7590G)
                     {
                         MessageBox.Show("書き込みが正常に完了しませんでした。\n\n" +
                             "TK-7590は、ディップスイッチの No.3 と No.4 をオンにしておく必要があります。\nご確認ください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -820,14 +820,14 @@ namespace Set1660
                 this.pb_bStopReq = false;
 
                 this.pb_sWaitString = "";
-                this.pb_btMatchType = 0;
+                this.pb_btMatchType = AppOrg.MATCH_NML;
                 this.pb_nOverResults = 0;
                 initRcvParam();
 
                 AddRecievedData("<< 本体からの設定読み出しを行います .....  >>\n");
                 this.serialPort1.NewLine = "\r";
                 this.pb_bKeepStr = true;
-                bool bok = WriteNeedResult2(0, "ATSRX", this.zeroBytes, "OK", 30000, 2, 0, true, false);
+                bool bok = WriteNeedResult2(0, "ATSRX", this.zeroBytes, AppOrg.RES1230_OK, 30000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                 this.pb_bKeepStr = false;
                 this.serialPort1.NewLine = "\r\n";
 
@@ -837,7 +837,7 @@ namespace Set1660
                 }
 
                 this.pb_sWaitString = "";
-                this.pb_btMatchType = 0;
+                this.pb_btMatchType = AppOrg.MATCH_NML;
                 this.pb_nOverResults = 0;
                 initRcvParam();
                 if (bok)
@@ -907,7 +907,7 @@ namespace Set1660
 
                 this.pb_bStopReq = false;
                 this.pb_sWaitString = "";
-                this.pb_btMatchType = 0;
+                this.pb_btMatchType = AppOrg.MATCH_NML;
                 this.pb_nOverResults = 0;
                 initRcvParam();
                 AddRecievedData("<< 本体への設定書込を行います .....  >>\n");
@@ -922,7 +922,7 @@ namespace Set1660
                 {
                     if (bok)
                     {
-                        bok = WriteNeedResult2(1, sCmds[n], this.zeroBytes, "OK", 2500, 2, 0, true, false);
+                        bok = WriteNeedResult2(1, sCmds[n], this.zeroBytes, AppOrg.RES1230_OK, 2500, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     }
                 }
 
@@ -930,7 +930,7 @@ namespace Set1660
 
 
                 this.pb_sWaitString = "";
-                this.pb_btMatchType = 0;
+                this.pb_btMatchType = AppOrg.MATCH_NML;
                 this.pb_nOverResults = 0;
                 initRcvParam();
                 if (bok)
@@ -951,7 +951,7 @@ namespace Set1660
                     {
                         AddRecievedData("<< 書き込みが正常に完了しませんでした。 リトライします。 >>\n");
                     }
-                    else if (bPort == 2 || bPort == 4)
+                    else if (bPort == AppOrg.KIKI_TYPE_TK7590A || bPort == AppOrg.KIKI_TYPE_TK7590G)
                     {
                         MessageBox.Show("書き込みが正常に完了しませんでした。\n\n" +
                             "TK-7590は、ディップスイッチの No.3 と No.4 をオンにしておく必要があります。\nご確認ください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -306,7 +306,7 @@ namespace Set1660
                     retStr = retStr + CMDS_SETS_TAG_NM + listViewSmplSel.Items[i].SubItems[0].Text + CMDS_SETS_TAG_NM_E;
                     retStr = retStr + CMDS_SETS_TAG_KK + listViewSmplSel.Items[i].SubItems[1].Text + CMDS_SETS_TAG_KK_E;
                     retStr = retStr + CMDS_SETS_TAG_CMD + selectedSampleCommands[i].ToString() + CMDS_SETS_TAG_CMD_E;
-                    retStr += "</SendSet>" + "\n";
+                    retStr += CMDS_SETS_TAG_SET_E + "\n";
                 }
                 retStr += "</16607590SendSet>" + "\n";
 

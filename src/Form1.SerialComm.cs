@@ -27,7 +27,7 @@ namespace Set1660
 
                 if (nRtn == 1)
                 {
-                    if (nKikiType == 1 || nKikiType == 8)
+                    if (nKikiType == AppOrg.KIKI_TYPE_TK1660A || nKikiType == AppOrg.KIKI_TYPE_TK1770)
                     {
                         //この機種は8ビットPCMか16ビットPCMを受け付ける
                         if (ChkWaveHeader(obj, 1, 1, 8000, 8))//チャンネル数、フォーマット、サンプルレート、ビット数をチェック
@@ -94,10 +94,10 @@ namespace Set1660
             {
                 if (bNullEmptyIsIn && string.IsNullOrEmpty(s)) return true; //渡された文字列が空の時は任意に指定された値が返ります。
 
-                if (       s == "WAIT_TIMEOUT"
-                    || s == "RSV_MATCH"
-                    || s == "RSV_OVER"
-                    || s == "RSV_ERR"
+                if (       s == AppOrg.APPCD_WAIT_TIMEOUT
+                    || s == AppOrg.APPCD_RECIEVE_MATCH
+                    || s == AppOrg.APPCD_RECIEVE_OVER
+                    || s == AppOrg.APPCD_RECIEVE_ERR
                    ) bRtn = true;
 
             }
@@ -583,7 +583,7 @@ namespace Set1660
 
                         switch (pb_sWaitString)
                         {
-                            case "RSV_MATCH":// 応答一致
+                            case AppOrg.APPCD_RECIEVE_MATCH:// 応答一致
                                 while (pb_nWaitVoice == 1 || pb_nWaitVoice == 2)
                                 {
                                     System.Threading.Thread.Sleep(500);//音声受信待ちが終わるまで待つ
@@ -591,11 +591,11 @@ namespace Set1660
                                 }
                                 bRtn = true;
                                 break;
-                            case "WAIT_TIMEOUT":// 応答なし
+                            case AppOrg.APPCD_WAIT_TIMEOUT:// 応答なし
                                 break;
-                            case "RSV_OVER":// 受信数オーバー
+                            case AppOrg.APPCD_RECIEVE_OVER:// 受信数オーバー
                                 break;
-                            case "RSV_ERR":// 受信エラー
+                            case AppOrg.APPCD_RECIEVE_ERR:// 受信エラー
                             default:
                                 break;
                         }
@@ -618,7 +618,7 @@ namespace Set1660
             }
 
             pb_sWaitString = "";
-            pb_btMatchType = 0;
+            pb_btMatchType = AppOrg.MATCH_NML;
             pb_nOverResults = 0;
             return bRtn;
         }
@@ -687,7 +687,7 @@ namespace Set1660
             {
                 timer1.Enabled = false;
                 Application.DoEvents();
-                pb_sWaitString = "WAIT_TIMEOUT";
+                pb_sWaitString = AppOrg.APPCD_WAIT_TIMEOUT;
             }
             catch
             {
@@ -739,7 +739,7 @@ namespace Set1660
 
             //変数初期化
             pb_sWaitString = "";
-            pb_btMatchType = 0;
+            pb_btMatchType = AppOrg.MATCH_NML;
             pb_nOverResults = 0;
             initRcvParam();
             try
@@ -765,7 +765,7 @@ namespace Set1660
                         //レジストリに記録
                         AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_COMPORT, toolStripComboComPort.Text);
                     }
-                    else if(pb_sMiniOkKikiNm.StartsWith("TK-1770"))
+                    else if(pb_sMiniOkKikiNm.StartsWith(AppOrg.KIKI_NM_1770_HEADSTR))
                     {
                         //カスタムTK-1770を認識
                         toolStripStatusLblLastKiki.Text = pb_sMiniOkKikiNm;
@@ -791,7 +791,7 @@ namespace Set1660
             }
 
             pb_sWaitString = "";
-            pb_btMatchType = 0;
+            pb_btMatchType = AppOrg.MATCH_NML;
             pb_nOverResults = 0;
 
             toolStripInfoDisp.Visible = bMiniOk;
@@ -820,11 +820,11 @@ namespace Set1660
                 initRcvParam();
                 pb_bHidden = true; //コマンドモードを表示しない
                 
-                WriteNeedResult2(0, "AT", zeroBytes, "OK", 2000, 2, 0, true, false);
+                WriteNeedResult2(0, "AT", zeroBytes, AppOrg.RES1230_OK, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
 
                 //機器種別の取得
                 pb_bWaitKikiNm = true;
-                bool bExec = WriteNeedResult2(0, "ATI4", zeroBytes, "KIKIDAM", 4000, 2, 0, true, false);
+                bool bExec = WriteNeedResult2(0, "ATI4", zeroBytes, AppOrg.KIKI_NM_OK_DAMMY, 4000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                 pb_bWaitKikiNm = false;
                 string sOrderCode1 = "";
                 string sOrderCode2 = "";
@@ -841,12 +841,12 @@ namespace Set1660
 
                         //型番を2つの番号から得る 
                         pb_nWaitNum = 0;
-                        bExec = WriteNeedResult2(0, "ATS1742?", zeroBytes, "NUMDAM", 2000, 2, 0, true, false);
+                        bExec = WriteNeedResult2(0, "ATS1742?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                         if (bExec)
                         {
                             sOrderCode1 = pb_sNum;
                             pb_nWaitNum = 0;
-                            bExec = WriteNeedResult2(0, "ATS1743?", zeroBytes, "NUMDAM", 2000, 2, 0, true, false);
+                            bExec = WriteNeedResult2(0, "ATS1743?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                         }
                         if (bExec)
                         {
@@ -877,11 +877,11 @@ namespace Set1660
                         AppOrg.m_bt_once_sp = 0x4d;
                         AppOrg.m_bt_waitmsec_sp = 12;
 
-                        if (DeviceName.StartsWith("TK-1770") || pb_sMiniOkKikiNm.StartsWith("TK-1770"))
+                        if (DeviceName.StartsWith(AppOrg.KIKI_NM_1770_HEADSTR) || pb_sMiniOkKikiNm.StartsWith(AppOrg.KIKI_NM_1770_HEADSTR))
                         { //1770の場合はさらにUSBチェック
                             if (bExec)
                             {
-                                pb_bUsb = WriteNeedResult2(0, "ATI23", zeroBytes, "USB", 3000, 0x20002, 0, true, false);
+                                pb_bUsb = WriteNeedResult2(0, "ATI23", zeroBytes, AppOrg.RES1230_USB, 3000, AppOrg.CD1230_232C | AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                             }
                             AppOrg.m_bt_once = 64;
                             AppOrg.m_bt_waitmsec = 0;
@@ -900,12 +900,12 @@ namespace Set1660
 
                         //型番を2つの番号から得る
                         pb_nWaitNum = 0;
-                        bExec = WriteNeedResult2(0, "ATS260?", zeroBytes, "NUMDAM", 2000, 2, 0, true, false);
+                        bExec = WriteNeedResult2(0, "ATS260?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                         if (bExec)
                         {
                             sOrderCode1 = pb_sNum;
                             pb_nWaitNum = 0;
-                            bExec = WriteNeedResult2(0, "ATS261?", zeroBytes, "NUMDAM", 2000, 2, 0, true, false);
+                            bExec = WriteNeedResult2(0, "ATS261?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                         }
                         if (bExec)
                         {
@@ -942,7 +942,7 @@ namespace Set1660
                 if (bExec)
                 {
                     pb_bWaitKikiVer = true;
-                    bExec = WriteNeedResult2(0, "ATI3", zeroBytes, AppOrg.VER_OK_HEADER, 4000, 2, 0, true, false);
+                    bExec = WriteNeedResult2(0, "ATI3", zeroBytes, AppOrg.VER_OK_HEADER, 4000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
                     pb_bWaitKikiVer = false;
                     nRtn = nKikiType;
                 }

@@ -710,7 +710,7 @@ namespace Set1660
                 // 変数等を初期化
                 pb_bStopReq = false;
                 pb_sWaitString = "";
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
 
@@ -796,7 +796,7 @@ namespace Set1660
                         }
 
                         serialPort1.NewLine = "\r";
-                        bResult = WriteNeedResult2(0, "AT#VRM=" + nVoiceNum.ToString(), zeroBytes, "CONNECT", 3000, 4098, 0, true, false);
+                        bResult = WriteNeedResult2(0, "AT#VRM=" + nVoiceNum.ToString(), zeroBytes, AppOrg.RES1230_CONN, 3000, AppOrg.CD1230_ERR | AppOrg.CD1230_NO_REC, AppOrg.MATCH_NML, true, false);
                         serialPort1.NewLine = "\r\n";
                         if (bResult)
                         {
@@ -831,7 +831,7 @@ namespace Set1660
 
                 // 変数等を初期化
                 pb_sWaitString = "";
-                pb_btMatchType = 0;
+                pb_btMatchType = AppOrg.MATCH_NML;
                 pb_nOverResults = 0;
                 initRcvParam();
 
