@@ -504,10 +504,10 @@ namespace Set1660
         /// <param name="bytes">送信バイナリ(bytes.Length!=0時)</param>
         /// <param name="sWait">来てほしい応答文字列</param>
         /// <param name="nWaitTime">応答待ち時間</param>
-        /// <param name="nRcvOvers">応答までのパケット受信数リミット値</param>
-        /// <param name="btMatchType">0:完全一致必要、1:指定文字列から始まることだけ必要、9:指定文字列を含んでいることだけ必要</param>
+        /// <param name="nOverResults">待ちを終える応答コード(AppOrg.CD1230_*の組み合わせ)</param>
+        /// <param name="btMatchType">0:完全一致必要、1:指定文字列から始まることだけ必要、2:指定文字列で終わることだけ必要、3:指定文字列を含んでいることだけ必要</param>
         /// <returns>インプロセス異常以外は通常false、nWaitで指定した応答があった場合のみtrue</returns>
-        private bool WriteNeedResult(string str, byte[] bytes, string sWait, int nWaitTime, int nRcvOvers, byte btMatchType, bool bExchgLower, bool bBinSendSp)
+        private bool WriteNeedResult(string str, byte[] bytes, string sWait, int nWaitTime, int nOverResults, byte btMatchType, bool bExchgLower, bool bBinSendSp)
         {
             bool bRtn = false;
             try
@@ -530,7 +530,7 @@ namespace Set1660
                     //必要フラグセット、文字列セット
                     pb_sWaitString = sWait;
                     pb_btMatchType = btMatchType;
-                    pb_nOverResults = nRcvOvers;
+                    pb_nOverResults = nOverResults;
                     if (pb_bKeepStr)
                     {
                         pb_sKeep = "";
@@ -630,11 +630,11 @@ namespace Set1660
         /// <param name="str">送信文字列</param>
         /// <param name="sWait">受信を待つ文字列</param>
         /// <param name="nWaitTime">送信後、返信を待つ時間</param>
-        /// <param name="nRcvOvers">やりとりしているデータパケット数の制限</param>
-        /// <param name="btMatchType">0:完全一致必要、1:指定文字列から始まることだけ必要、9:指定文字列を含んでいることだけ必要</param>
+        /// <param name="nOverResults">待ちを終える応答コード(AppOrg.CD1230_*の組み合わせ)</param>
+        /// <param name="btMatchType">0:完全一致必要、1:指定文字列から始まることだけ必要、2:指定文字列で終わることだけ必要、3:指定文字列を含んでいることだけ必要</param>
         /// <param name="bExchgLower">英小文字変換あり・なし</param>
         /// <returns>通常失敗false。成功はtrue。</returns>
-        private bool WriteNeedResult2(short nRetry, string str, byte[] bytes, string sWait, int nWaitTime, int nRcvOvers, byte btMatchType, bool bExchgLower, bool bBinSendSp)
+        private bool WriteNeedResult2(short nRetry, string str, byte[] bytes, string sWait, int nWaitTime, int nOverResults, byte btMatchType, bool bExchgLower, bool bBinSendSp)
         {
             bool bRtn = false;
             try
@@ -650,7 +650,7 @@ namespace Set1660
                 short nRetryCount = 0;
                 while (true)//成功、リトライ回数超過、停止要求のいずれかで抜ける
                 {
-                    bRtn = WriteNeedResult(str, bytes, sWait, nWaitTime, nRcvOvers, btMatchType, bExchgLower, bBinSendSp);
+                    bRtn = WriteNeedResult(str, bytes, sWait, nWaitTime, nOverResults, btMatchType, bExchgLower, bBinSendSp);
 
                     if (bRtn || (nRetryCount >= nRetry) || pb_bStopReq)
                     {

@@ -26,7 +26,7 @@ namespace Set1660
                     return false;
                 }
                 //
-                string sRowData = "";
+                string sPageNo = "";
                 bool bKiki = false;
                 bool bPageLoop = false;
                 System.Text.Encoding wzdEncoding = Encoding.GetEncoding("shift_jis");    //ファイルをSHIFT-JISで読み込み
@@ -49,8 +49,8 @@ namespace Set1660
                         kikiTextBox.Text = vRow.Substring(1);
                     //ページ見出し行
                     } else if (vRow.StartsWith("@@@")) {
-                        sRowData = vRow.Substring(3);
-                        if (!ChkDTMFStr(0, sRowData, 0)) {
+                        sPageNo = vRow.Substring(3);
+                        if (!ChkDTMFStr(0, sPageNo, 0)) {
                             MessageBox.Show("ウィザード・データを正常に読み取れませんでした。\n\nフォーマットが不正です。\nファイルが壊れているか、ウィザード用のファイルでない可能性があります。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             ClearWizard();
                             return false;
@@ -99,7 +99,7 @@ namespace Set1660
                 //動的に配置したコントロールの高さ計算
                 int nAutoCtrlCnt = 0;
                 int nAutoInpPutTop = 10;
-                int nAutoButtonTop = 10;
+                int nAutoButtonLeft = 10;
                 //ページ内にエラー定義がないか確認するフラグ
                 bool bErrChk = false;
                 //
@@ -174,10 +174,10 @@ namespace Set1660
                                         Button t_wzdBackBtn = new Button();
                                         t_wzdBackBtn.Name = "AutoBTN" + nAutoCtrlCnt.ToString();
                                         t_wzdBackBtn.Text = sLineData.Substring(nStart + 4, nEnd2 - (nStart + 4));
-                                        t_wzdBackBtn.Location = new Point(nAutoButtonTop, 5);
+                                        t_wzdBackBtn.Location = new Point(nAutoButtonLeft, 5);
                                         t_wzdBackBtn.Size = new Size(120, 24);
                                         t_wzdBackBtn.Click += new System.EventHandler(this.WzdBackBtn_Click);
-                                        nAutoButtonTop += 135;
+                                        nAutoButtonLeft += 135;
                                         nAutoCtrlCnt += 1;
                                         panelWzdBtn.Controls.Add(t_wzdBackBtn);
                                     } else if (sPart.StartsWith("{CC:")) {
@@ -185,10 +185,10 @@ namespace Set1660
                                         Button t_wzdCancelBtn = new Button();
                                         t_wzdCancelBtn.Name = "AutoBTN" + nAutoCtrlCnt.ToString();
                                         t_wzdCancelBtn.Text = sLineData.Substring(nStart + 4, nEnd2 - (nStart + 4));
-                                        t_wzdCancelBtn.Location = new Point(nAutoButtonTop, 5);
+                                        t_wzdCancelBtn.Location = new Point(nAutoButtonLeft, 5);
                                         t_wzdCancelBtn.Size = new Size(120, 24);
                                         t_wzdCancelBtn.Click += new System.EventHandler(this.WzdCancelBtn_Click);
-                                        nAutoButtonTop += 135;
+                                        nAutoButtonLeft += 135;
                                         nAutoCtrlCnt += 1;
                                         panelWzdBtn.Controls.Add(t_wzdCancelBtn);
                                     } else if (sPart.StartsWith("{NX:")) {
@@ -196,10 +196,10 @@ namespace Set1660
                                         Button t_wzdNextBtn = new Button();
                                         t_wzdNextBtn.Name = "AutoBTN" + nAutoCtrlCnt.ToString();
                                         t_wzdNextBtn.Text = sLineData.Substring(nStart + 4, nEnd2 - (nStart + 4));
-                                        t_wzdNextBtn.Location = new Point(nAutoButtonTop, 5);
+                                        t_wzdNextBtn.Location = new Point(nAutoButtonLeft, 5);
                                         t_wzdNextBtn.Size = new Size(120, 24);
                                         t_wzdNextBtn.Click += new System.EventHandler(this.WzdNextBtn_Click);
-                                        nAutoButtonTop += 135;
+                                        nAutoButtonLeft += 135;
                                         nAutoCtrlCnt += 1;
                                         panelWzdBtn.Controls.Add(t_wzdNextBtn);
                                     } else if (sPart.StartsWith("{@@@")) {
@@ -219,20 +219,20 @@ namespace Set1660
                                         t_wzdSkipBtn.Name = "AutoBTN" + nAutoCtrlCnt.ToString();
                                         t_wzdSkipBtn.Tag = pb_nSkipTo;
                                         t_wzdSkipBtn.Text = sLineData.Substring(nEnd + 1, nEnd2 - (nEnd + 1));
-                                        t_wzdSkipBtn.Location = new Point(nAutoButtonTop, 5);
+                                        t_wzdSkipBtn.Location = new Point(nAutoButtonLeft, 5);
                                         t_wzdSkipBtn.Size = new Size(120, 24);
                                         t_wzdSkipBtn.Click += new System.EventHandler(this.WzdSkipBtn_Click);
-                                        nAutoButtonTop += 135;
+                                        nAutoButtonLeft += 135;
                                         nAutoCtrlCnt += 1;
                                         panelWzdBtn.Controls.Add(t_wzdSkipBtn);
                                     } else if (sPart.StartsWith("{FN:")) {
                                         Button t_wzdFinBtn = new Button();
                                         t_wzdFinBtn.Name = "AutoBTN" + nAutoCtrlCnt.ToString();
                                         t_wzdFinBtn.Text = sLineData.Substring(nStart + 4, nEnd2 - (nStart + 4));
-                                        t_wzdFinBtn.Location = new Point(nAutoButtonTop, 5);
+                                        t_wzdFinBtn.Location = new Point(nAutoButtonLeft, 5);
                                         t_wzdFinBtn.Size = new Size(200, 24);
                                         t_wzdFinBtn.Click += new System.EventHandler(this.WzdFinBtn_Click);
-                                        nAutoButtonTop += 135;
+                                        nAutoButtonLeft += 135;
                                         nAutoCtrlCnt += 1;
                                         panelWzdBtn.Controls.Add(t_wzdFinBtn);
 
@@ -486,7 +486,7 @@ namespace Set1660
                             if (sPart.Length <= 60) {
                                 nCnt += 1;
                             } else {
-                                nCnt += (int)Math.Ceiling((double)((double)sPart.Length / 60));
+                                nCnt += (int)Math.Ceiling((double)sPart.Length / 60);
                             }
                         }
                         vStrReader2.Close();
@@ -726,23 +726,23 @@ namespace Set1660
                 int nDefWd_Chk;
                 int nDefWd_Poss;
                 int nEnd;
-                int nCnt;
+                int nSelIdx;
                 bool bStop = false;
                 bool bNdChk = false;
                 bool bError = false;
                 //
                 string sErrMsg = "";
                 string sDefWrd = "";
-                string m_vRow = pb_alWzdPages[nPageIdx].ToString();
+                string sPageData = pb_alWzdPages[nPageIdx].ToString();
                 foreach (Control vCtrl in panelWzdInp.Controls) {
                     //ウィザードの入力コントロールのデフォルト部分を抜き出して書き戻す
-                    nDefWd_Chk = m_vRow.IndexOf("<Ctrl:" + vCtrl.Name + ">");
+                    nDefWd_Chk = sPageData.IndexOf("<Ctrl:" + vCtrl.Name + ">");
                     if (nDefWd_Chk != -1) {
                         //コントロールの外枠全体を切り出す
-                        nEnd = m_vRow.LastIndexOf("[", nDefWd_Chk);
+                        nEnd = sPageData.LastIndexOf("[", nDefWd_Chk);
 
                         //必須項目か
-                        if (m_vRow.IndexOf("<Need>", nEnd, nDefWd_Chk - nEnd) >= 0) {
+                        if (sPageData.IndexOf("<Need>", nEnd, nDefWd_Chk - nEnd) >= 0) {
                             bNdChk = true;
                         } else {
                             bNdChk = false;
@@ -750,15 +750,15 @@ namespace Set1660
                         //
                         //
                         nEnd = nDefWd_Chk + ("<Ctrl:" + vCtrl.Name + ">").Length;
-                        nDefWd_Poss = m_vRow.IndexOf("]", nEnd);
+                        nDefWd_Poss = sPageData.IndexOf("]", nEnd);
                         //デフォルト設定
-                        nEnd = m_vRow.IndexOf("<Inpt:", nEnd, nDefWd_Poss - nEnd);
+                        nEnd = sPageData.IndexOf("<Inpt:", nEnd, nDefWd_Poss - nEnd);
                         if (nEnd == -1) {
                             bStop = true;
                             break;
                         }
                         nEnd = nEnd + "<Inpt:".Length;
-                        nDefWd_Poss = m_vRow.IndexOf(">", nEnd, nDefWd_Poss - nEnd);
+                        nDefWd_Poss = sPageData.IndexOf(">", nEnd, nDefWd_Poss - nEnd);
                         if (nDefWd_Poss == -1) {
                             bStop = true;
                             break;
@@ -766,13 +766,13 @@ namespace Set1660
                         //コントロールの状態
                         if (vCtrl is ComboBox) {
                             //コンボボックス
-                            nCnt = ((ComboBox)vCtrl).SelectedIndex;
-                            if (nCnt == -1) {
+                            nSelIdx = ((ComboBox)vCtrl).SelectedIndex;
+                            if (nSelIdx == -1) {
                                 bError = true;
                                 sErrMsg = "コンボボックスは未選択にできません。";
                                 break;
                             }
-                            sDefWrd = nCnt.ToString();
+                            sDefWrd = nSelIdx.ToString();
                         } else if(vCtrl is CheckBox) {
                             //チェックボックス
                             if (((CheckBox)vCtrl).Checked == true) {
@@ -794,7 +794,7 @@ namespace Set1660
                                 break;
                             }
                         }
-                        m_vRow = m_vRow.Substring(0, nEnd) + sDefWrd + m_vRow.Substring(nDefWd_Poss);
+                        sPageData = sPageData.Substring(0, nEnd) + sDefWrd + sPageData.Substring(nDefWd_Poss);
                     }
                 }
                 if (bStop) {
@@ -804,7 +804,7 @@ namespace Set1660
                     MessageBox.Show(sErrMsg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.None);
                     return 0;
                 }
-                pb_alWzdPages[nPageIdx] = m_vRow;
+                pb_alWzdPages[nPageIdx] = sPageData;
                 pb_nWzdMoveCnt ++;
                 return 1;
             } catch (Exception ex) {
@@ -821,13 +821,13 @@ namespace Set1660
                     return;
                 }
                 if (!string.IsNullOrWhiteSpace(lblWzdPage.Text)) {
-                    int nCmp;
+                    int nCurrPage;
                     //
                     short nRes = UpdateWzdPage(pb_nCurrPageIdx);
                     if (nRes == -1) {
                         ClearWizard();
-                    } else if (nRes == 1 && Int32.TryParse(lblWzdPage.Text, out nCmp)) {
-                        ShowWizardPage(nCmp - 1);
+                    } else if (nRes == 1 && Int32.TryParse(lblWzdPage.Text, out nCurrPage)) {
+                        ShowWizardPage(nCurrPage - 1);
                     }
                 }
             } catch { }
@@ -840,13 +840,13 @@ namespace Set1660
                     return;
                 }
                 if (!string.IsNullOrWhiteSpace(lblWzdPage.Text)) {
-                    int nCmp;
+                    int nCurrPage;
                     //
                     short nRes = UpdateWzdPage(pb_nCurrPageIdx);
                     if (nRes == -1) {
                         ClearWizard();
-                    } else if (nRes == 1 && Int32.TryParse(lblWzdPage.Text, out nCmp)) {
-                        ShowWizardPage(nCmp + 1);
+                    } else if (nRes == 1 && Int32.TryParse(lblWzdPage.Text, out nCurrPage)) {
+                        ShowWizardPage(nCurrPage + 1);
                     }
                 }
             } catch { }
@@ -941,10 +941,10 @@ namespace Set1660
                     SystemSounds.Beep.Play();
                     return;
                 }
-                int nCmp;
-                if (!string.IsNullOrWhiteSpace(lblWzdPage.Text) &&Int32.TryParse(lblWzdPage.Text, out nCmp)) {
+                int nCurrPage;
+                if (!string.IsNullOrWhiteSpace(lblWzdPage.Text) &&Int32.TryParse(lblWzdPage.Text, out nCurrPage)) {
                     notesTextBox.BackColor = Color.Gainsboro;
-                    ShowWizardPage(nCmp);
+                    ShowWizardPage(nCurrPage);
                 }
             } catch { }
         }
