@@ -43,7 +43,7 @@ namespace Set1660
         private bool pb_bExec = false;              //処理実行中
         private bool pb_bStopReq = false;           //停止要求
         private bool pb_bTermMode = false;          //コマンドモード
-        private byte pb_bTermView = 0;              //0:テキスト表示、1:バイナリ表示、2:バイナリ表示+ログファイル
+        private byte pb_btTermView = 0;             //0:テキスト表示、1:バイナリ表示、2:バイナリ表示+ログファイル
         private string pb_binLogFile = "";          //バイナリ受信ログファイル
         private bool pb_bHidden = false;            //受信データを表示しない
         private bool pb_bUsb = false;

@@ -887,8 +887,8 @@ namespace Set1660
                 pb_sErrDatail = "";
                 toolStripStatusLblHttpErr.Visible = false;
                 toolStripStatusLblChkNew.Text = "ダウンロードして更新しています...";
-                string sWork = "";
-                Int16 nRslt = CheckAndDownloadUpdates(ref sWork);
+                string sErrMsg = "";
+                Int16 nRslt = CheckAndDownloadUpdates(ref sErrMsg);
                 if (nRslt > 0)
                 {
                     toolStripStatusLblChkNew.Text = "正常に更新しました。";
@@ -907,9 +907,9 @@ namespace Set1660
                 {
                     toolStripStatusLblChkNew.Text = "エラー:正常に更新できませんでした。";
                     toolStripStatusLblUpNew.Visible = false;
-                    if (!string.IsNullOrEmpty(sWork))
+                    if (!string.IsNullOrEmpty(sErrMsg))
                     {
-                        pb_sErrDatail = sWork;
+                        pb_sErrDatail = sErrMsg;
                     }
                     toolStripStatusLblHttpErr.Visible = !string.IsNullOrEmpty(pb_sErrDatail);
                     MessageBox.Show("エラー:正常に更新できませんでした。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -23,7 +23,7 @@ namespace Set1660
             {
                 try
                 {
-                    if (pb_bTermView == 0)
+                    if (pb_btTermView == 0)
                     {
                         sRead = serialPort1.ReadExisting();
                         while (!string.IsNullOrEmpty(sRead))
@@ -48,7 +48,7 @@ namespace Set1660
                                 sRead = BitConverter.ToString(buffer, 0, i);
                                 sRead = sRead.Replace("-", " ") + " ";
                                 this.richTbTerm.Invoke(new AddTermRcvDataDelegate(AddTermRcvData), new object[] { sRead });
-                                if (pb_bTermView == 2)
+                                if (pb_btTermView == 2)
                                 {
                                     try
                                     {
@@ -616,8 +616,8 @@ namespace Set1660
                 bRetryEnable = false;
 
                 // 接続
-                byte bPort = OpenAndConnect(true);
-                if (bPort == 0) return false;
+                byte nKikiType = OpenAndConnect(true);
+                if (nKikiType == 0) return false;
                 List<string> sAct_Cmds = new List<string>();
 
                 // 機器の設定内容抽出
@@ -630,7 +630,7 @@ namespace Set1660
                         cnt = this.listViewSmplSel.Items.Count;
                         for (int n = 0; n < cnt; n++)
                         {
-                            if (!AppOrg.chkInTargetKiki(bPort, this.listViewSmplSel.Items[n].SubItems[1].Text))
+                            if (!AppOrg.chkInTargetKiki(nKikiType, this.listViewSmplSel.Items[n].SubItems[1].Text))
                             {
                                 aDif.Add(n);
                             }
@@ -645,12 +645,11 @@ namespace Set1660
                             return false;
                         }
                     }
-                    string[] s = GetSelCmds(ref sAct_Cmds);
-                    sIntelHex = GetIntelHexFromVirtual(bPort, s);
+                    sIntelHex = GetIntelHexFromVirtual(nKikiType, GetSelCmds(ref sAct_Cmds));
                 }
                 else if (!string.IsNullOrEmpty(sChkKiki))
                 {
-                    if (!AppOrg.chkMatchKiki(bPort, sChkKiki))
+                    if (!AppOrg.chkMatchKiki(nKikiType, sChkKiki))
                     {
                         MessageBox.Show("この設定データは、現在接続されている機器用のデータではありません。\n本体への書込は中止されました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -676,7 +675,7 @@ namespace Set1660
                 bool bok = true;
                 this.pb_bHidden = true;     // 見た目を消す
 
-                if (bPort == AppOrg.KIKI_TYPE_TK1660A && (string.Compare(this.DeviceVersion, "1.64", true) >= 0))
+                if (nKikiType == AppOrg.KIKI_TYPE_TK1660A && (string.Compare(this.DeviceVersion, "1.64", true) >= 0))
                 {
                     this.pb_nWaitNum = 0;
                     bok = WriteNeedResult2(0, "AT*V?", this.zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 2000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, true, false);
@@ -692,7 +691,7 @@ namespace Set1660
                 }
 
                 // DownLoadするものを用意
-                byte[] bMks = System.Text.Encoding.GetEncoding("shift_jis").GetBytes(sIntelHex);
+                byte[] btIntelHex = System.Text.Encoding.GetEncoding("shift_jis").GetBytes(sIntelHex);
 
                 // 52 54 53 00 00 00 00 00 DLE ESC 0xFF → データ転送来ます待機モード
                 if (bok)
@@ -705,7 +704,7 @@ namespace Set1660
                 if (bok)
                 {
                     AddRecievedData("<< 設定データ転送中 .....  >>\n");
-                    bok = WriteNeedResult2(0, "", bMks, AppOrg.RES1230_OK, 10000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, false, true);
+                    bok = WriteNeedResult2(0, "", btIntelHex, AppOrg.RES1230_OK, 10000, AppOrg.CD1230_ERR, AppOrg.MATCH_NML, false, true);
                     // ATSTX後に連続して RS232CでDownLoad後にはOKはくる
 
                     if (bok && !string.IsNullOrWhiteSpace(sVInfo))
@@ -777,7 +776,7 @@ namespace Set1660
                     {
                         AddRecievedData("<< 書き込みが正常に完了しませんでした。 リトライします。 >>\n");
                     }
-                    else if (bPort == AppOrg.KIKI_TYPE_TK7590A || bPort == AppOrg.KIKI_TYPE_TK7590G)
+                    else if (nKikiType == AppOrg.KIKI_TYPE_TK7590A || nKikiType == AppOrg.KIKI_TYPE_TK7590G)
                     {
                         MessageBox.Show("書き込みが正常に完了しませんでした。\n\n" +
                             "TK-7590は、ディップスイッチの No.3 と No.4 をオンにしておく必要があります。\nご確認ください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -885,12 +884,12 @@ namespace Set1660
                 bRetryEnable = false;
 
                 // 接続
-                byte bPort = OpenAndConnect(true);
-                if (bPort == 0) return false;
+                byte nKikiType = OpenAndConnect(true);
+                if (nKikiType == 0) return false;
 
                 if (!string.IsNullOrEmpty(sChkKiki))
                 {
-                    if (!AppOrg.chkInTargetKiki(bPort, sChkKiki))
+                    if (!AppOrg.chkInTargetKiki(nKikiType, sChkKiki))
                     {
                         MessageBox.Show("この設定データは、現在接続されている機器用のデータではありません。\n本体への書込は中止されました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -951,7 +950,7 @@ namespace Set1660
                     {
                         AddRecievedData("<< 書き込みが正常に完了しませんでした。 リトライします。 >>\n");
                     }
-                    else if (bPort == AppOrg.KIKI_TYPE_TK7590A || bPort == AppOrg.KIKI_TYPE_TK7590G)
+                    else if (nKikiType == AppOrg.KIKI_TYPE_TK7590A || nKikiType == AppOrg.KIKI_TYPE_TK7590G)
                     {
                         MessageBox.Show("書き込みが正常に完了しませんでした。\n\n" +
                             "TK-7590は、ディップスイッチの No.3 と No.4 をオンにしておく必要があります。\nご確認ください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -118,9 +118,9 @@ namespace Set1660 {
                 // With no port selected (index -1), "x" is passed to RefreshComListAndSel instead
                 // of a list entry.
                 string sname = "x";
-                int ssel = toolStripComboComPort.SelectedIndex;
-                if (0 <= ssel)
-                    sname = toolStripComboComPort.Items[ssel].ToString();
+                int nSel = toolStripComboComPort.SelectedIndex;
+                if (0 <= nSel)
+                    sname = toolStripComboComPort.Items[nSel].ToString();
                 RefreshComListAndSel(sname);
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -133,13 +133,13 @@ namespace Set1660 {
             // 2 ms and gives up after 500 polls, about one second plus scheduling delay. A timeout
             // or any exception returns false, and the callers in this file ignore the result.
             try {
-                short tw = 0;
+                short nWaitCnt = 0;
                 if (true == pb_bUsb) {
                     while (false == serialPort1.DsrHolding) {
                         //  送れるようになるまで待つ
                         System.Threading.Thread.Sleep(2);
-                        tw++;
-                        if (500 <= tw) {
+                        nWaitCnt++;
+                        if (500 <= nWaitCnt) {
                             //  タイムアウト　失敗終了
                             return false;
                         }
@@ -158,8 +158,8 @@ namespace Set1660 {
                 // Only printable ASCII from 33 to 126 is sent here. For example, 'A' (65) goes
                 // out, while space (32) and control characters return unhandled and are left to
                 // KeyDown.
-                int ileng2 = (int)e.KeyChar;
-                if ((33 > ileng2) || (126 < ileng2)) { //20(Space)=空白、0A(Enter)=改行コードで特殊扱い
+                int nCharCode = (int)e.KeyChar;
+                if ((33 > nCharCode) || (126 < nCharCode)) { //20(Space)=空白、0A(Enter)=改行コードで特殊扱い
                     return;
                 }
                 // Handled keeps the character out of the RichTextBox, so only the serial write
@@ -294,24 +294,24 @@ namespace Set1660 {
                 }
                 //  任意形式ファイル選んで開く
                 OpenFileDialog openFileDialog1 = new OpenFileDialog();
-                string sLastDirHex = GetLastDir(4);
-                if (!String.IsNullOrEmpty(sLastDirHex)) {
-                    openFileDialog1.InitialDirectory = sLastDirHex;
+                string sLastDirTerm = GetLastDir(4);
+                if (!String.IsNullOrEmpty(sLastDirTerm)) {
+                    openFileDialog1.InitialDirectory = sLastDirTerm;
                 } else {
                     openFileDialog1.InitialDirectory = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                 }
-                string slasthex = "";
-                bool bsthex = false;
+                string slastterm = "";
+                bool bstterm = false;
                 if (DialogResult.OK == openFileDialog1.ShowDialog(this)) {
-                    slasthex = openFileDialog1.FileName;
-                    if (0 < slasthex.Length) {
-                        bsthex = true;
-                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_TERM, slasthex);
+                    slastterm = openFileDialog1.FileName;
+                    if (0 < slastterm.Length) {
+                        bstterm = true;
+                        AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_LAST_OPN_TERM, slastterm);
                     }
                 }
                 openFileDialog1.Dispose();
 
-                if (false == bsthex) {
+                if (false == bstterm) {
                     return;
                 }
                 try {
@@ -321,12 +321,12 @@ namespace Set1660 {
                     toolStripLblTermBar.Visible = true;
                     pb_bExec = true;
 
-                    short stresult = 0;
+                    short nStatus = 0;
                     //	バイナリ読み込み
-                    byte[] bData = ReadFileBin(slasthex, ref stresult);
+                    byte[] bData = ReadFileBin(slastterm, ref nStatus);
                     // Only a result code of 1 together with a non-empty array is sent. A zero-byte
                     // file therefore triggers the warning as well.
-                    if ((1 != stresult) || (0 == bData.Length)) {
+                    if ((1 != nStatus) || (0 == bData.Length)) {
                         MessageBox.Show("ファイルを正常に読み込めませんでした。", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     } else {
                         //	送信する
@@ -383,12 +383,12 @@ namespace Set1660 {
 
         private void toolStripSplitBtnTmMode_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e) {
             try {
-                // Items are matched by Name: Tm3 sets pb_bTermView to 2 and Tm2 sets it to 1. Any
+                // Items are matched by Name: Tm3 sets pb_btTermView to 2 and Tm2 sets it to 1. Any
                 // other item, including one renamed in the designer, falls to 0, text view. All
                 // three Checked flags are set on each branch so that exactly one item stays
                 // checked.
                 if ( "toolStripMenuItemTm3" == e.ClickedItem.Name ) {
-                    pb_bTermView = 2;
+                    pb_btTermView = 2;
                     pb_binLogFile = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\TermLog_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".bin";
                     toolStripMenuItemTm1.Checked = false;
                     toolStripMenuItemTm2.Checked = false;
@@ -396,13 +396,13 @@ namespace Set1660 {
                     toolStripStatusLblViewMd.Text = "バイナリ表示（ログファイル記録あり）";
                     toolStripStatusLblViewMd.ToolTipText = pb_binLogFile;
                 } else if ( "toolStripMenuItemTm2" == e.ClickedItem.Name ) {
-                    pb_bTermView = 1;
+                    pb_btTermView = 1;
                     toolStripMenuItemTm1.Checked = false;
                     toolStripMenuItemTm2.Checked = true;
                     toolStripMenuItemTm3.Checked = false;
                     toolStripStatusLblViewMd.Text = "バイナリ表示";
                 } else {
-                    pb_bTermView = 0;
+                    pb_btTermView = 0;
                     toolStripMenuItemTm1.Checked = true;
                     toolStripMenuItemTm2.Checked = false;
                     toolStripMenuItemTm3.Checked = false;
