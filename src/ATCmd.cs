@@ -40,13 +40,13 @@ namespace Set1660
         /// </summary>
         [DllImport("ATCmd.dll", CallingConvention = CallingConvention.Cdecl,
              CharSet = CharSet.Ansi)]
-        public static extern int Read1660(StringBuilder pszCmd, int nMaxLength);
+        public static extern int Read1660(StringBuilder pszResp, int nMaxLength);
         [DllImport("ATCmd.dll", CallingConvention = CallingConvention.Cdecl,
              CharSet = CharSet.Ansi)]
         public static extern int Write7590(StringBuilder pszCmd);
         [DllImport("ATCmd.dll", CallingConvention = CallingConvention.Cdecl,
              CharSet = CharSet.Ansi)]
-        public static extern int Read7590(StringBuilder pszCmd, int nMaxLength);
+        public static extern int Read7590(StringBuilder pszResp, int nMaxLength);
 
         /// <summary>
         /// InitVirtualKiki calls this with false for the 7590A and true for the 7590G, before

@@ -481,8 +481,7 @@ namespace Set1660
                 {
                     return -1;
                 }
-                string asWk = searchStr.Substring(nHeadIdx, nFootIdx - nHeadIdx);
-                retStr = asWk;
+                retStr = searchStr.Substring(nHeadIdx, nFootIdx - nHeadIdx);
 
                 return nRetIdx;
             }
@@ -640,8 +639,8 @@ namespace Set1660
         {
             try
             {
-                string sNm = "", sKk = "";
-                if (!GetSmplSaveData(ref sNm, ref sKk))
+                string sNm = "", sTxt = "";
+                if (!GetSmplSaveData(ref sNm, ref sTxt))
                 {
                     return;
                 }

@@ -197,7 +197,6 @@ namespace Set1660
         {
             try
             {
-                bool x = listBoxHisWav.Focused;
             }
             catch
             {
@@ -540,14 +539,13 @@ namespace Set1660
                 ushort FormatID = 1;
                 ushort Channel = 1;
                 uint Rate = 8000;
-                ushort BytePerSample = BitPerSample;
 
                 using (FileStream fs2 = new FileStream(pb_Voicefile, FileMode.Create, FileAccess.Write))
                 using (BinaryWriter wr2 = new BinaryWriter(fs2))
                 {
-                    int num = (ushort)Math.Ceiling(BytePerSample / 8.0);
-                    ushort BlockSize = (ushort)(num * Channel);
-                    uint BytePerSec = (uint)((long)(Rate * Channel) * num);
+                    int BytePerSample = (ushort)Math.Ceiling(BitPerSample / 8.0);
+                    ushort BlockSize = (ushort)(BytePerSample * Channel);
+                    uint BytePerSec = (uint)(Rate * Channel * BytePerSample);
                     uint DataChunkSize = (uint)pcmLen;
                     uint FileSize = DataChunkSize + 44;
 
@@ -698,7 +696,7 @@ namespace Set1660
 
 
                 bool bResult = true;
-                int nSuccessedCnt = -1;
+                int nLastOkVoiceNum = -1;
                 String sFolderName = "";
 
 
@@ -738,9 +736,9 @@ namespace Set1660
                 if (bResult)
                 {
                     // 保存先フォルダ作成
-                    String LifeCyc = "_" + DateTime.Now.ToString("yyyyMMddHHmmss");
+                    String sDateSuffix = "_" + DateTime.Now.ToString("yyyyMMddHHmmss");
                     bool bMkSubFolder = ckVoiFolder.Checked;
-                    sFolderName = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\Voi" + LifeCyc;
+                    sFolderName = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\Voi" + sDateSuffix;
 
 
                     if (bMkSubFolder)
@@ -788,11 +786,11 @@ namespace Set1660
                         //ファイル名：Voi+音声番号+_日時
                         if (bMkSubFolder)
                         {
-                            pb_Voicefile = sFolderName + "\\Voi" + nVoiceNum.ToString("D2") + LifeCyc + ".wav";
+                            pb_Voicefile = sFolderName + "\\Voi" + nVoiceNum.ToString("D2") + sDateSuffix + ".wav";
                         }
                         else
                         {
-                            pb_Voicefile = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\Voi" + nVoiceNum.ToString("D2") + LifeCyc + ".wav";
+                            pb_Voicefile = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\Voi" + nVoiceNum.ToString("D2") + sDateSuffix + ".wav";
                         }
 
                         serialPort1.NewLine = "\r";
@@ -818,7 +816,7 @@ namespace Set1660
                                 // 変換失敗⇒それ以降の処理なしで中止
                                 break;
                             }
-                            nSuccessedCnt = nVoiceNum;
+                            nLastOkVoiceNum = nVoiceNum;
                         }
                         else
                         {
@@ -835,9 +833,9 @@ namespace Set1660
                 pb_nOverResults = 0;
                 initRcvParam();
 
-                if (nSuccessedCnt > -1)
+                if (nLastOkVoiceNum > -1)
                 {
-                    sSuccessInfo = "（変換成功：" + (nSuccessedCnt - nVoiceNumS + 1).ToString() + "/" + (nVoiceNumE - nVoiceNumS + 1).ToString() + "）";
+                    sSuccessInfo = "（変換成功：" + (nLastOkVoiceNum - nVoiceNumS + 1).ToString() + "/" + (nVoiceNumE - nVoiceNumS + 1).ToString() + "）";
                 }
                 else
                 {
@@ -856,12 +854,12 @@ namespace Set1660
                 {
                     if (pb_bNoRec)
                     {
-                        if (nSuccessedCnt > -1)
+                        if (nLastOkVoiceNum > -1)
                         {
-                            AddRecievedData("<< 音声No." + nVoiceNumS.ToString("D2") + "～" + nSuccessedCnt.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + " >>\n");
-                            AddRecievedData("<< 音声No." + (nSuccessedCnt + 1).ToString("D2") + " の NO RECORD（＝未録音）検出により終了しました。（以降の処理は中止） >>\n");
-                            System.Windows.Forms.MessageBox.Show("音声No." + nVoiceNumS.ToString("D2") + "～" + nSuccessedCnt.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + sTips + "\n\n"
-                                + "音声No." + (nSuccessedCnt + 1).ToString("D2") + " での NO RECORD（＝未録音）検出により終了しました。（以降の処理は中止）", this.Text, MessageBoxButtons.OK, MessageBoxIcon.None);
+                            AddRecievedData("<< 音声No." + nVoiceNumS.ToString("D2") + "～" + nLastOkVoiceNum.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + " >>\n");
+                            AddRecievedData("<< 音声No." + (nLastOkVoiceNum + 1).ToString("D2") + " の NO RECORD（＝未録音）検出により終了しました。（以降の処理は中止） >>\n");
+                            System.Windows.Forms.MessageBox.Show("音声No." + nVoiceNumS.ToString("D2") + "～" + nLastOkVoiceNum.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + sTips + "\n\n"
+                                + "音声No." + (nLastOkVoiceNum + 1).ToString("D2") + " での NO RECORD（＝未録音）検出により終了しました。（以降の処理は中止）", this.Text, MessageBoxButtons.OK, MessageBoxIcon.None);
                         }
                         else
                         {
@@ -872,12 +870,12 @@ namespace Set1660
                                   + "音声No." + nVoiceNumS.ToString("D2") + " の NO RECORD（＝未録音）検出により終了しました。（以降の処理は中止）", this.Text, MessageBoxButtons.OK, MessageBoxIcon.None);
                         }
                     }
-                    else if (nSuccessedCnt > -1)
+                    else if (nLastOkVoiceNum > -1)
                     {
-                        AddRecievedData("<< 音声No." + nVoiceNumS.ToString("D2") + "～" + nSuccessedCnt.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + " >>\n");
-                        AddRecievedData("<< 音声No." + (nSuccessedCnt + 1).ToString("D2") + " の変換失敗により終了しました。（以降の処理は中止） >>\n");
-                        System.Windows.Forms.MessageBox.Show("音声No." + nVoiceNumS.ToString("D2") + "～" + nSuccessedCnt.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + "\n\n"
-                                + "音声No." + (nSuccessedCnt + 1).ToString("D2") + " の変換失敗により終了しました。（以降の処理は中止）", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        AddRecievedData("<< 音声No." + nVoiceNumS.ToString("D2") + "～" + nLastOkVoiceNum.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + " >>\n");
+                        AddRecievedData("<< 音声No." + (nLastOkVoiceNum + 1).ToString("D2") + " の変換失敗により終了しました。（以降の処理は中止） >>\n");
+                        System.Windows.Forms.MessageBox.Show("音声No." + nVoiceNumS.ToString("D2") + "～" + nLastOkVoiceNum.ToString("D2") + " を音声ファイルに変換しました。" + sSuccessInfo + "\n\n"
+                                + "音声No." + (nLastOkVoiceNum + 1).ToString("D2") + " の変換失敗により終了しました。（以降の処理は中止）", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     else
                     {
@@ -1013,7 +1011,7 @@ namespace Set1660
 
                 //③ 通信処理なら、COMポートを取得し設定・オープンし、接続する
 
-                bool isOriOpend = true;
+                bool bCloseCom = true;
                 try
                 {
                     // 重複実行抑止
@@ -1038,7 +1036,7 @@ namespace Set1660
 
                     // 今回開くか
                     //---------------------------------------------------------------------
-                    isOriOpend = !serialPort1.IsOpen; // true:今回開く
+                    bCloseCom = !serialPort1.IsOpen; // true:今回開く
                     //---------------------------------------------------------------------
 
                     XchgVoiToWav(nVoiceNumS, nVoiceNumE, bytWavType); // 音声データ ダウンロード処理
@@ -1051,7 +1049,7 @@ namespace Set1660
                 //---------------------------------------------------------------------
 
                 LockCtrl(false);
-                if (isOriOpend) // 今回開いたらcomを閉じる
+                if (bCloseCom) // 今回開いたらcomを閉じる
                 {
                     ComPortClose();
                 }
@@ -1081,8 +1079,8 @@ namespace Set1660
                 short nVoiceNumS = (short)numboxVoiToWav.Value;
                 short nVoiceNumE = (short)numboxVoiToWav2.Value;
                 byte byDirUse = 0;
-                short bytWavType = (short)cbFileType.SelectedIndex;
-                String sFmt = cbFileType.Items[(int)bytWavType].ToString();
+                short nWavType = (short)cbFileType.SelectedIndex;
+                String sFmt = cbFileType.Items[nWavType].ToString();
 
                 // デフォルト保管
                 if (ckVoiFolder.Checked)
@@ -1105,7 +1103,7 @@ namespace Set1660
                 if (!AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOIDL_DEF1, nVoiceNumS.ToString())
                  || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOIDL_DEF2, nVoiceNumE.ToString())
                  || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOIDIR_USE, byDirUse.ToString())
-                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOI_TYPE, bytWavType.ToString()))
+                 || !AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_VOI_TYPE, nWavType.ToString()))
                 {
                     System.Windows.Forms.MessageBox.Show("正常に設定できませんでした。", this.Text, MessageBoxButtons.OK);
                     return;

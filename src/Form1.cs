@@ -105,14 +105,14 @@ namespace Set1660
                     }
                     wc1.Dispose();
 
-                    string sTx = "";
+                    string sDelErrMsg = "";
 
                     if (alSampleUp.Count > 0)
                     {
                         //不要ファイル削除
-                        if (!DelOutList(ref sNewSample, HTTP_TAG_SAMPLE_PATH, this.pv_sSamplePath, ref sTx))
+                        if (!DelOutList(ref sNewSample, HTTP_TAG_SAMPLE_PATH, this.pv_sSamplePath, ref sDelErrMsg))
                         {
-                            sErrMsg = sTx;
+                            sErrMsg = sDelErrMsg;
                             return -1;
                         }
                         //現時点の最大DTベースを記入しておく
@@ -124,9 +124,9 @@ namespace Set1660
                     if (alWzUp.Count > 0)
                     {
                         //不要ファイル削除
-                        if (!DelOutList(ref sNewWz, HTTP_TAG_WIZARD_PATH, this.pv_sWizardPath, ref sTx))
+                        if (!DelOutList(ref sNewWz, HTTP_TAG_WIZARD_PATH, this.pv_sWizardPath, ref sDelErrMsg))
                         {
-                            sErrMsg = sTx;
+                            sErrMsg = sDelErrMsg;
                             return -1;
                         }
                         //現時点の最大DTベースを記入しておく
@@ -967,8 +967,7 @@ namespace Set1660
                     return false;
                 }
 
-                char[] ar = Path.GetInvalidFileNameChars();
-                if (tbSampleTtl.Text.IndexOfAny(ar) >= 0)
+                if (tbSampleTtl.Text.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
                 {
                     MessageBox.Show("設定名には「ファイル名に使用できない文字」は使用できません。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
