@@ -210,12 +210,12 @@ namespace Set1660
         //============================================================================
         //              SET String REG
         // Function     ：文字列をREGに書込（Common)
-        // Parameter    ：Key,Value_Name,location
+        // Parameter    ：Key,Value_Name,Value
         // Return       ：ok or ng
         //
         //
         //============================================================================
-        public static bool SetStringReg(RegRootType rKeyRootType, string rKeyName, string rSetValueName, string location)
+        public static bool SetStringReg(RegRootType rKeyRootType, string rKeyName, string rSetValueName, string rSetValue)
 		{
 			bool rRet = false;
             if (string.IsNullOrEmpty(rKeyName) || string.IsNullOrEmpty(rSetValueName))
@@ -247,7 +247,7 @@ namespace Set1660
                         break;
                 }
 
-				RegKey.SetValue(rSetValueName, location);
+				RegKey.SetValue(rSetValueName, rSetValue);
 
 				RegKey.Close();
 
